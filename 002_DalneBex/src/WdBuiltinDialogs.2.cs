@@ -8,12 +8,6 @@ namespace DalneBex
     internal partial class WdBuiltinDialogs : IEnumerable<WdBuiltinDialog>
     {
         /// <summary>
-        /// Keyed by the enum member's name, so both indexers reach the same entry; an unknown key
-        /// throws KeyNotFoundException.
-        /// </summary>
-        private Dictionary<string, WdBuiltinDialog> dialogs;
-
-        /// <summary>
         /// Looks up by the name ToString gives the enum value, so the string indexer with that name
         /// returns the same dialog.
         /// </summary>

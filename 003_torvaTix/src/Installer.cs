@@ -8,6 +8,7 @@ using System.Security.Permissions;
 using System.Windows.Forms;
 using System.Globalization;
 using DalneBex.Dialog;
+using WordUtils;
 
 namespace torvaTix
 {

@@ -5,7 +5,6 @@ using System.Xml;
 using System.Xml.Serialization;
 using System.IO;
 using System.Runtime.InteropServices;
-using DalneBex.Exceptions;
 using DalneBex.Settings;
 using DalneBex.WebService;
 using System.Windows.Forms;

@@ -1,0 +1,117 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace DalneBex.Tests.Helpers
+{
+    /// <summary>
+    /// What the tests need of the machine the programs run on: a running process named winword,
+    /// a user who answers the modal boxes, and the shared build folder.
+    /// </summary>
+    static class Desktop
+    {
+        public static string BuildDirectory
+        {
+            get { return Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "build")); }
+        }
+
+        /// <summary>
+        /// Starts a copy of sleep named winword, which Process.GetProcessesByName("winword") finds.
+        /// </summary>
+        public static Process StartWinword()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "dalnebex-winword");
+            Directory.CreateDirectory(dir);
+            string exe = Path.Combine(dir, "winword");
+            if (!File.Exists(exe))
+            {
+                File.Copy("/bin/sleep", exe);
+                Process.Start("chmod", "+x \"" + exe + "\"").WaitForExit();
+            }
+            Process process = Process.Start(new ProcessStartInfo(exe, "600") { UseShellExecute = false });
+            while (Process.GetProcessesByName("winword").Length == 0)
+            {
+                Thread.Sleep(20);
+            }
+            return process;
+        }
+
+        public static void Stop(Process process)
+        {
+            process.Kill();
+            process.WaitForExit();
+        }
+
+        /// <summary>
+        /// Runs action on an STA thread and answers each modal box it opens by clicking the button
+        /// named by answer; returns the number of boxes answered and what action threw.
+        /// </summary>
+        public static int RunAnswering(Action action, Func<Form, string> answer, out Exception thrown)
+        {
+            int answered = 0;
+            Exception error = null;
+            EventHandler onIdle = (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (form.Modal && form.Visible && form.Tag == null)
+                    {
+                        form.Tag = "answered";
+                        answered++;
+                        ((Button)form.Controls.Find(answer(form), true)[0]).PerformClick();
+                        break;
+                    }
+                }
+            };
+            Thread thread = new Thread(() =>
+            {
+                Application.Idle += onIdle;
+                try
+                {
+                    action();
+                }
+                catch (Exception e)
+                {
+                    error = e;
+                }
+                finally
+                {
+                    Application.Idle -= onIdle;
+                }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            if (!thread.Join(TimeSpan.FromMinutes(2)))
+            {
+                throw new TimeoutException("a modal box was left unanswered");
+            }
+            thrown = error;
+            return answered;
+        }
+
+        /// <summary>
+        /// Runs a program of the build folder under Mono in the given folder and returns its exit code.
+        /// </summary>
+        public static int RunProgram(string directory, string program, string arguments)
+        {
+            ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + Path.Combine(directory, program) + "\" " + arguments)
+            {
+                UseShellExecute = false,
+                WorkingDirectory = directory
+            };
+            using (Process process = Process.Start(info))
+            {
+                if (!process.WaitForExit(60000))
+                {
+                    process.Kill();
+                    throw new TimeoutException(program + " " + arguments);
+                }
+                return process.ExitCode;
+            }
+        }
+    }
+}

@@ -1,0 +1,85 @@
+using System;
+using System.Configuration.Install;
+using System.Diagnostics;
+using System.Reflection;
+using DalneBex.Tests.Helpers;
+using Xunit;
+
+namespace DalneBex.Tests
+{
+    /// <summary>
+    /// The setup helpers: WordUtils "close" and torvaTix's BeforeInstall wait for Word to close.
+    /// </summary>
+    public class SetupHelpersTests
+    {
+        private static void RunWordUtils(string argument)
+        {
+            MethodInfo main = Assembly.Load("WordUtils").GetType("WordUtils.Program").GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static);
+            try
+            {
+                main.Invoke(null, new object[] { new string[] { argument } });
+            }
+            catch (TargetInvocationException e)
+            {
+                throw e.InnerException;
+            }
+        }
+
+        [Fact]
+        public void WordUtilsCloseReturnsAtOnceWithoutWordAndFailsAfterFiveWarningsWhileWordRuns()
+        {
+            Exception thrown;
+            Assert.Equal(0, Desktop.RunAnswering(() => RunWordUtils("close"), form => "buttonOK", out thrown));
+            Assert.Null(thrown);
+
+            Process winword = Desktop.StartWinword();
+            try
+            {
+                Assert.Equal(5, Desktop.RunAnswering(() => RunWordUtils("close"), form => "buttonOK", out thrown));
+                Assert.Equal("Terminate process", thrown.Message);
+            }
+            finally
+            {
+                Desktop.Stop(winword);
+            }
+        }
+
+        /// <summary>
+        /// Raises BeforeInstall as Mono's installutil does, by calling OnBeforeInstall.
+        /// </summary>
+        private static void BeforeInstall()
+        {
+            torvaTix.Installer installer = new torvaTix.Installer();
+            installer.Context = new InstallContext(null, new string[0]);
+            MethodInfo onBeforeInstall = typeof(System.Configuration.Install.Installer).GetMethod("OnBeforeInstall", BindingFlags.NonPublic | BindingFlags.Instance);
+            try
+            {
+                onBeforeInstall.Invoke(installer, new object[] { new System.Collections.Hashtable() });
+            }
+            catch (TargetInvocationException e)
+            {
+                throw e.InnerException;
+            }
+        }
+
+        [Fact]
+        public void TorvaTixBeforeInstallGoesOnWithoutWordAndCancelStopsTheInstallWhileWordRuns()
+        {
+            Exception thrown;
+            Assert.Equal(0, Desktop.RunAnswering(BeforeInstall, form => "buttonCancel", out thrown));
+            Assert.Null(thrown);
+
+            Process winword = Desktop.StartWinword();
+            try
+            {
+                Assert.Equal(1, Desktop.RunAnswering(BeforeInstall, form => "buttonCancel", out thrown));
+                                Assert.IsType<InstallException>(thrown);
+                Assert.Equal("Cancel", thrown.Message);
+            }
+            finally
+            {
+                Desktop.Stop(winword);
+            }
+        }
+    }
+}
