@@ -11,6 +11,7 @@ using System.Windows.Forms;
 using AddinExpress.MSO;
 using DalneBex.AutoUpdate;
 using DalneBex.Dialog;
+using Word = Microsoft.Office.Interop.Word;
 
 namespace DalneBex
 {

@@ -9,6 +9,7 @@ using System.ComponentModel;
 using System.Threading;
 
 using DalneBex.Model;
+using Outlook = Microsoft.Office.Interop.Outlook;
 
 
 namespace DalneBex

@@ -5,9 +5,7 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 using System.Diagnostics;
 using System.Threading;
-using DalneBex.Resources;
 using DalneBex.Settings;
-using DalneBex.Actions;
 
 namespace DalneBex
 {

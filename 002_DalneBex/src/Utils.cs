@@ -10,6 +10,7 @@ using System.Windows.Forms;
 using AddinExpress.MSO;
 using DalneBex.Dialog;
 using DalneBex.Dialog.CustomControls;
+using Word = Microsoft.Office.Interop.Word;
 
 namespace DalneBex
 {
@@ -708,7 +709,17 @@ namespace DalneBex
 
         public static bool IsOutlookInstalled()
         {
-            Type outlookType = Type.GetTypeFromProgID("Outlook.Application");
+            Type outlookType;
+            try
+            {
+                outlookType = Type.GetTypeFromProgID("Outlook.Application");
+            }
+            catch (NotImplementedException)
+            {
+                // Mono has no COM activation and throws where Windows returns null for a ProgID
+                // nobody registered: Outlook is not there either way.
+                return false;
+            }
             if (outlookType == null)
             {
                 return false;

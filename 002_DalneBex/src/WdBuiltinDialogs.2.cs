@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
-using DalneBex.BasicConfig;
 using Word = Microsoft.Office.Interop.Word;
 
 namespace DalneBex

@@ -123,12 +123,32 @@ namespace Microsoft.Office.Interop.Word
     public interface MailMerge
     {
         MailMergeDataSource DataSource { get; }
+        void OpenDataSource(string Name, ref object Format, ref object ConfirmConversions, ref object ReadOnly, ref object LinkToSource,
+            ref object AddToRecentFiles, ref object PasswordDocument, ref object PasswordTemplate, ref object Revert,
+            ref object WritePasswordDocument, ref object WritePasswordTemplate, ref object Connection, ref object SQLStatement,
+            ref object SQLStatement1, ref object OpenExclusive, ref object SubType);
     }
 
     public interface MailMergeDataSource
     {
         string Name { get; }
+        MailMergeDataFields DataFields { get; }
+        MappedDataFields MappedDataFields { get; }
+        WdMailMergeActiveRecord ActiveRecord { get; set; }
     }
+
+    public interface MailMergeDataFields : IEnumerable { int Count { get; } }
+
+    public interface MailMergeDataField { string Name { get; } string Value { get; } int Index { get; } }
+
+    public interface MappedDataFields : IEnumerable { MappedDataField this[WdMappedDataFields Index] { get; } }
+
+    public interface MappedDataField { int DataFieldIndex { get; set; } string DataFieldName { get; } }
+
+    public enum WdMailMergeActiveRecord { wdNoActiveRecord = -1, wdNextRecord = -2, wdFirstRecord = -4 }
+
+    /// <summary>The values of the add-in's own mirror, DalneBex.OfficeUtils.WdMappedDataFields, which it casts to this.</summary>
+    public enum WdMappedDataFields { wdUndefined = 0, wdCourtesyTitle = 2, wdFirstName = 3, wdLastName = 5, wdCompany = 9, wdAddress1 = 10, wdAddress2 = 11, wdCity = 12, wdPostalCode = 14, wdCountryRegion = 15 }
 
     public interface Dialogs
     {
@@ -215,5 +235,5 @@ namespace Microsoft.Office.Interop.Word
     public enum WdUnits { wdLine = 5 }
 
     /// <summary>The dialogs the add-in opens: by value (AddinModule) or by name (ReturnDeliveryController).</summary>
-    public enum WdWordDialog { wdDialogToolsCreateEnvelope, wdDialogToolsCreateLabels, wdDialogMailMergeCreateDataSource = 642 }
+    public enum WdWordDialog { wdDialogToolsCreateEnvelope, wdDialogToolsCreateLabels, wdDialogMailMergeCreateDataSource, wdDialogMailMergeRecipients }
 }

@@ -52,7 +52,7 @@ namespace Microsoft.Office.Interop.Word.InMemory
             }
             foreach (var v in d.Variables.List) s.AppendLine($"Variable {v.Name} = {v.Value}");
             foreach (var x in d.CustomXMLParts.List) s.AppendLine($"Custom XML part {x.Id}: {x.XML}");
-            if (d.MailMergeSource.Name.Length > 0) s.AppendLine($"Mail-merge data source: {d.MailMergeSource.Name} ({d.MailMergeSource.Records.Count} records)");
+            if (d.MailMergeSource.Name.Length > 0) s.AppendLine($"Mail-merge data source: {d.MailMergeSource.Name} ({d.MailMergeSource.Records.Count} records) {d.MailMergeSource.Query}");
             foreach (var dlg in ShownDialogs)
             {
                 s.AppendLine("Dialog shown: " + dlg.Kind);
@@ -392,14 +392,32 @@ namespace Microsoft.Office.Interop.Word.InMemory
 
     public class WordMailMerge : MailMerge
     {
-        internal WordMailMerge(WordMailMergeDataSource source) { DataSource = source; }
-        public MailMergeDataSource DataSource { get; }
+        readonly WordMailMergeDataSource source;
+        internal WordMailMerge(WordMailMergeDataSource source) { this.source = source; }
+        public MailMergeDataSource DataSource => source;
+
+        /// <summary>Opens a data source: a tab-separated file is loaded; any other (a database) is only named, with the query given.</summary>
+        public void OpenDataSource(string Name, ref object Format, ref object ConfirmConversions, ref object ReadOnly, ref object LinkToSource,
+            ref object AddToRecentFiles, ref object PasswordDocument, ref object PasswordTemplate, ref object Revert,
+            ref object WritePasswordDocument, ref object WritePasswordTemplate, ref object Connection, ref object SQLStatement,
+            ref object SQLStatement1, ref object OpenExclusive, ref object SubType)
+        {
+            if (File.Exists(Name) && !Name.EndsWith(".mdb", StringComparison.OrdinalIgnoreCase) && !Name.EndsWith(".accdb", StringComparison.OrdinalIgnoreCase))
+                source.Load(Name);
+            else
+                source.Open(Name, Convert.ToString(SQLStatement));
+        }
     }
 
     /// <summary>The document's mail-merge data source: named fields and records; Name is empty until one is loaded.</summary>
     public class WordMailMergeDataSource : MailMergeDataSource
     {
+        int active = -1;
+        readonly Dictionary<WdMappedDataFields, int> mapped = new Dictionary<WdMappedDataFields, int>();
+
         public string Name { get; private set; } = "";
+        /// <summary>The query given when a database was opened as the source.</summary>
+        public string Query { get; private set; } = "";
         public List<string> FieldNames { get; } = new List<string>();
         public List<string[]> Records { get; } = new List<string[]>();
 
@@ -407,10 +425,82 @@ namespace Microsoft.Office.Interop.Word.InMemory
         public void Load(string path)
         {
             var lines = File.ReadAllLines(path).Where(l => l.Length > 0).ToList();
-            FieldNames.Clear(); Records.Clear();
+            FieldNames.Clear(); Records.Clear(); mapped.Clear();
             FieldNames.AddRange(lines[0].Split('\t'));
             Records.AddRange(lines.Skip(1).Select(l => l.Split('\t')));
             Name = Path.GetFullPath(path);
+            Query = "";
+            active = Records.Count > 0 ? 1 : -1;
+        }
+
+        internal void Open(string name, string query)
+        {
+            FieldNames.Clear(); Records.Clear(); mapped.Clear();
+            Name = name;
+            Query = query;
+            active = -1;
+        }
+
+        public MailMergeDataFields DataFields => new DataFieldList(this);
+        public MappedDataFields MappedDataFields => new MappedFieldList(this);
+
+        /// <summary>The 1-based number of the current record; first and next move it, staying at the last; -1 with no records.</summary>
+        public WdMailMergeActiveRecord ActiveRecord
+        {
+            get => (WdMailMergeActiveRecord)active;
+            set
+            {
+                if (Records.Count == 0) active = -1;
+                else if (value == WdMailMergeActiveRecord.wdFirstRecord) active = 1;
+                else if (value == WdMailMergeActiveRecord.wdNextRecord) active = Math.Min(active + 1, Records.Count);
+                else if ((int)value >= 1 && (int)value <= Records.Count) active = (int)value;
+            }
+        }
+
+        /// <summary>The 1-based index of the data field Word maps to a mapped field: one set by the add-in, else the field named like it (spaces ignored), else 0.</summary>
+        internal int MappedIndex(WdMappedDataFields field)
+        {
+            if (mapped.TryGetValue(field, out int index)) return index;
+            string name = field.ToString().Substring(2);
+            return FieldNames.FindIndex(f => string.Equals(f.Replace(" ", ""), name, StringComparison.OrdinalIgnoreCase)) + 1;
+        }
+
+        internal void Map(WdMappedDataFields field, int index) => mapped[field] = index;
+
+        class DataFieldList : MailMergeDataFields
+        {
+            readonly WordMailMergeDataSource source;
+            public DataFieldList(WordMailMergeDataSource source) { this.source = source; }
+            public int Count => source.FieldNames.Count;
+            public IEnumerator GetEnumerator() => Enumerable.Range(1, Count).Select(i => new DataField(source, i)).GetEnumerator();
+        }
+
+        /// <summary>A data field; Value is its value in the active record.</summary>
+        public class DataField : MailMergeDataField
+        {
+            readonly WordMailMergeDataSource source;
+            internal DataField(WordMailMergeDataSource source, int index) { this.source = source; Index = index; }
+            public int Index { get; }
+            public string Name => source.FieldNames[Index - 1];
+            public string Value => source.active < 1 ? "" : source.Records[source.active - 1].ElementAtOrDefault(Index - 1) ?? "";
+        }
+
+        class MappedFieldList : MappedDataFields
+        {
+            readonly WordMailMergeDataSource source;
+            public MappedFieldList(WordMailMergeDataSource source) { this.source = source; }
+            public MappedDataField this[WdMappedDataFields Index] => new MappedField(source, Index);
+            public IEnumerator GetEnumerator() => Enum.GetValues(typeof(WdMappedDataFields)).Cast<WdMappedDataFields>().Select(f => new MappedField(source, f)).GetEnumerator();
+        }
+
+        /// <summary>A mapped field: the data field Word maps to it, which the add-in may change.</summary>
+        public class MappedField : MappedDataField
+        {
+            readonly WordMailMergeDataSource source;
+            readonly WdMappedDataFields mappedField;
+            internal MappedField(WordMailMergeDataSource source, WdMappedDataFields mappedField) { this.source = source; this.mappedField = mappedField; }
+            public int DataFieldIndex { get => source.MappedIndex(mappedField); set => source.Map(mappedField, value); }
+            public string DataFieldName => DataFieldIndex > 0 && DataFieldIndex <= source.FieldNames.Count ? source.FieldNames[DataFieldIndex - 1] : "";
         }
     }
 

@@ -37,6 +37,15 @@ int GetWindowRect(HWND hWnd, RECT *rect)
     return 1;
 }
 
+/* The desktop belongs to no thread of this process; no other window exists. */
+uint32_t GetWindowThreadProcessId(HWND hWnd, uint32_t *processId)
+{
+    (void)hWnd;
+    if (processId != 0)
+        *processId = 0;
+    return 0;
+}
+
 /* Messages to the desktop are answered with 0; no other window exists to receive them. */
 intptr_t SendMessage(HWND hWnd, uint32_t msg, intptr_t wParam, intptr_t lParam)
 {

@@ -97,19 +97,6 @@ namespace GarviNor
         }
 
         /// <summary>
-        /// Builds one string column per field, in the order of fields, named by NativeName. Column
-        /// j therefore lines up with pars.fields[j] in the fill loop.
-        /// </summary>
-        public static void CreateEmptyTable(List<FieldWrapper> fields, ref DataTable openThisTable)
-        {
-            openThisTable = new DataTable();
-            for (int i = 0; i < fields.Count; i++)
-            {
-                openThisTable.Columns.Add(fields[i].NativeName, typeof(string));
-            }
-        }
-
-        /// <summary>
         /// Reads datatofill.xml beside the assembly and inserts one row per recipient. The target
         /// table must already exist in pars.exportFilePath.
         /// </summary>
@@ -123,7 +110,7 @@ namespace GarviNor
             DataTable tableToFill = null;
 
             #region Creating MDB file structure
-            AccessUtils.CreateEmptyTable(pars.fields, ref tableToFill);
+            FillMDBFileDataTableSourceParams.CreateEmptyTable(pars.fields, ref tableToFill);
             #endregion
 
 

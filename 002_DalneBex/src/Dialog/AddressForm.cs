@@ -163,6 +163,17 @@ namespace DalneBex.Dialog
         }
 
         /// <summary>
+        /// The address the address panel shows (the one last attached with Address.SetView).
+        /// </summary>
+        public Address Address
+        {
+            get
+            {
+                return addressPanel.Address;
+            }
+        }
+
+        /// <summary>
         /// Empty when the panel has no selected address.
         /// </summary>
         public string ReturnAddressText
@@ -290,7 +301,8 @@ namespace DalneBex.Dialog
         }
         
         /// <summary>
-        /// None and RecipientList share tooltips. Next reads "validate list" until the controller
+        /// Unknown (the form the recipient-list job opens without a wizard type) and RecipientList
+        /// share tooltips. Next reads "validate list" until the controller
         /// leaves the FieldRelations step, and the record navigation tips switch with the
         /// errors-only filter.
         /// </summary>
@@ -299,7 +311,7 @@ namespace DalneBex.Dialog
             Utils.SetTooltipForControl(buttonCancel, AddinModel.Instance.GetLocalizedText("Tooltips.buttonCancel"));
             switch (WizardType)
             {
-                case WizardType.None:
+                case WizardType.Unknown:
                 case WizardType.RecipientList:
 
                     Utils.SetTooltipForControl(buttonBack, AddinModel.Instance.GetLocalizedText("Tooltips.buttonBack2"));
@@ -1805,11 +1817,6 @@ namespace DalneBex.Dialog
         void IReturnDeliveryView.SetController(IReturnDeliveryController controller)
         {
             returnDeliveryController = controller;
-        }
-
-        DialogResult IAddressView.ShowDialog()
-        {
-            return ShowDialog();
         }
 
         DialogResult IReturnDeliveryView.ShowDialog()

@@ -4,7 +4,7 @@ namespace DalneBex.Dialog
 	{
 		private System.ComponentModel.IContainer components;
 		public System.Windows.Forms.Label lblHint;
-		private DalneBex.Dialog.CustomControls.CustomButton buttonCancel;
+		protected DalneBex.Dialog.CustomControls.CustomButton buttonCancel;
 		private DalneBex.Dialog.CustomControls.CustomProgressBar progressBar;
 
 		private void InitializeComponent()

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Threading;
 using System.Runtime.ExceptionServices;
 
-using DalneBex.ADX;
 using DalneBex.Utilities;
 using DalneBex.Dialog.CustomControls;
 

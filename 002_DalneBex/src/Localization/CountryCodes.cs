@@ -92,12 +92,12 @@ namespace DalneBex.Localization
 
 		static bool skipEmptyStringMessage;
 
-		private static string ReplaceNewLine( string s )
+		internal static string ReplaceNewLine( string s )
 		{
 			return s.Replace( "\\n", Environment.NewLine );
 		}
 
-		private static string CheckEmptyString( string s, string controlId, string lngId, string defLngId )
+		internal static string CheckEmptyString( string s, string controlId, string lngId, string defLngId )
 		{
 			if ( s.Length == 0 && !skipEmptyStringMessage )
 			{

@@ -1371,7 +1371,7 @@ namespace DalneBex.Model
         {
             get
             {
-                return DalneBex.Model.AddinModel.Instance.CountryCodes.GetCountryCode(CountryName);
+                return AddinModel.Instance.CountryCodes.GetCountryCode(CountryName);
             }
         }
 

@@ -4,6 +4,7 @@ using System.Xml.Serialization;
 using System.Runtime.InteropServices;
 using System.Diagnostics;
 using DalneBex.Dialog;
+using Outlook = Microsoft.Office.Interop.Outlook;
 
 
 namespace DalneBex.Model
@@ -79,7 +80,7 @@ namespace DalneBex.Model
         /// result into an empty string, and the country is set empty because this path has no
         /// source for it.
         /// </summary>
-        internal OutlookContactWrapper(_ExchangeUser exchangeUser)
+        internal OutlookContactWrapper(Outlook._ExchangeUser exchangeUser)
         {
             _isExchangeUser = true;
 

@@ -1,6 +1,7 @@
 namespace DalneBex.Model
 {
     using System;
+    using Outlook = Microsoft.Office.Interop.Outlook;
     
     #region OUTLOOK ADDRESS
     /// <summary>

@@ -607,7 +607,7 @@ namespace DalneBex.Model
             object oMissing = System.Reflection.Missing.Value;
             dialog.DialogObject.Show(ref oMissing);
 
-            // After the dialog closes, every property's name, value and default are written to the
+            // After the dialog closes, every property's name, value and old value are written to the
             // debug output. In release builds the Debug calls are removed, so this has no effect
             // there.
             foreach (WdBuiltinDialogProperty property in dialog.Properties) {
@@ -615,7 +615,7 @@ namespace DalneBex.Model
                 Debug.Write("\t");
                 Debug.Write(property.Value);
                 Debug.Write("\t");
-                Debug.Write(property.Default);
+                Debug.Write(property.OldValue);
                 Debug.WriteLine("");
             }
         }

@@ -454,10 +454,9 @@ namespace DalneBex.OfficeUtils
                     {
                         var recipient = recipientList[r];
 
-                        // The values list is filled with {1}, the column names, and parameters is
-                        // never used. OleDb binds parameters by position, so the order they are
-                        // added in is what counts.
-                        OleDbCommand command = new OleDbCommand(string.Format("Insert into {0} ({1}) values({1})", RecipientListTableName, cols, parameters), conn);
+                        // The values list is filled with {2}, the parameter names. OleDb binds
+                        // parameters by position, so the order they are added in is what counts.
+                        OleDbCommand command = new OleDbCommand(string.Format("Insert into {0} ({1}) values({2})", RecipientListTableName, cols, parameters), conn);
                         for (int col = 0; col < table.Columns.Count; col++)
                         {
                             string value = string.Empty;
@@ -515,7 +514,7 @@ namespace DalneBex.OfficeUtils
             var args = (FillMDBFileDataTableSourceParams)e.DataObj;
 
             DataTable table = null;
-            RecipientListValidateController.CreateEmptyTable(args.fields, ref table);
+            FillMDBFileDataTableSourceParams.CreateEmptyTable(args.fields, ref table);
             
             var cols = string.Empty;
             var parameters = string.Empty;
@@ -540,7 +539,7 @@ namespace DalneBex.OfficeUtils
                     {
                         var recipient = args.recipientList[r];
                       
-                        var command = new OleDbCommand(string.Format("Insert into {0} ({1}) values({1})", RecipientListTableName, cols, parameters), conn);
+                        var command = new OleDbCommand(string.Format("Insert into {0} ({1}) values({2})", RecipientListTableName, cols, parameters), conn);
                         for (int col = 0; col < table.Columns.Count; col++)
                         {
                             string value = string.Empty;

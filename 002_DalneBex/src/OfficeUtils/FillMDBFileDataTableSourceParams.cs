@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.IO;
 using System.Xml.Serialization;
 using System.Xml;
@@ -89,6 +90,19 @@ namespace DalneBex.OfficeUtils
                 // The stream is closed whether deserialization succeeds or throws, which releases
                 // the file handle for a later save.
                 stream.Close();
+            }
+        }
+
+        /// <summary>
+        /// Builds one string column per field, in the order of fields, named by NativeName. Column
+        /// j therefore lines up with pars.fields[j] in the fill loop.
+        /// </summary>
+        public static void CreateEmptyTable(List<FieldWrapper> fields, ref DataTable openThisTable)
+        {
+            openThisTable = new DataTable();
+            for (int i = 0; i < fields.Count; i++)
+            {
+                openThisTable.Columns.Add(fields[i].NativeName, typeof(string));
             }
         }
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using DalneBexLogging;
 using DalneBex.Model;
 using DalneBex.Localization;
 

@@ -3,7 +3,6 @@ using System.Windows.Forms.Design;
 using System.ComponentModel.Design.Serialization;
 using System.Drawing;
 
-using DalneBex.Resources;
 
 namespace DalneBex.Dialog.CustomControls
 {

@@ -74,6 +74,9 @@ namespace DalneBex.Dialog.CustomControls
         /// resizes. Multiline boxes get a 4 px left offset; single-line boxes get 1 px.
         /// </summary>
         private void PlaceholderPanelOnPaint(object sender, PaintEventArgs e) {
+            // Mono still paints a panel after RemovePlaceholder has taken it off the box.
+            if (placeholderPanel == null)
+                return;
             if (!this.Multiline) {
                 placeholderPanel.Location = new Point(1, 0);
             }

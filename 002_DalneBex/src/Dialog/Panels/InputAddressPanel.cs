@@ -12,8 +12,6 @@ using DalneBex.WebService;
 using Microsoft.Win32;
 using System.Xml.Linq;
 using System.Windows.Forms.VisualStyles;
-using DalneBex.About;
-using DalneBex.Dialog.ToolForms;
 
 
 namespace DalneBex.Dialog.Panels

@@ -134,7 +134,7 @@ namespace DalneBex.Dialog.Panels {
       // 
       // bsSydatiaFieldRelations
       // 
-      this.bsSydatiaFieldRelations.DataSource = typeof(DalneBex.Dialog.Panels.FieldRelation);
+      this.bsSydatiaFieldRelations.DataSource = typeof(DalneBex.FieldRelation);
       // 
       // dataGridViewComboBoxColumn1
       // 
