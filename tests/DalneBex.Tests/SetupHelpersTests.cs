@@ -1,3 +1,5 @@
+extern alias Setup;
+
 using System;
 using System.Configuration.Install;
 using System.Diagnostics;
@@ -49,7 +51,7 @@ namespace DalneBex.Tests
         /// </summary>
         private static void BeforeInstall()
         {
-            torvaTix.Installer installer = new torvaTix.Installer();
+            Setup::torvaTix.Installer installer = new Setup::torvaTix.Installer();
             installer.Context = new InstallContext(null, new string[0]);
             MethodInfo onBeforeInstall = typeof(System.Configuration.Install.Installer).GetMethod("OnBeforeInstall", BindingFlags.NonPublic | BindingFlags.Instance);
             try
