@@ -29,12 +29,22 @@ namespace DalneBex.Tests.Helpers
             probe.Stop();
 
             string exe = Path.Combine(Desktop.BuildDirectory, "AddressService.exe");
-            process = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + port) { UseShellExecute = false, RedirectStandardOutput = true });
+            process = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + port) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
             process.StandardOutput.ReadLine();
-            AppDomain.CurrentDomain.ProcessExit += (s, e) => process.Kill();
+            // The test domain unloads before the test host exits; either ends the server.
+            AppDomain.CurrentDomain.DomainUnload += (s, e) => Stop();
+            AppDomain.CurrentDomain.ProcessExit += (s, e) => Stop();
 
             Url = "http://127.0.0.1:" + port + "/ws/ExternalMailingAddressProofingCS_v1_1";
             DalneBex.Properties.Settings.Default["DalneBex_sydatiaWebservicesv11_ExternalMailingAddressProofingCS_v1_1"] = Url;
+        }
+
+        private static void Stop()
+        {
+            if (!process.HasExited)
+            {
+                process.Kill();
+            }
         }
     }
 }
