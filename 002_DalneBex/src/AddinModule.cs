@@ -355,7 +355,10 @@ namespace DalneBex
                                     wk.RunWorkerAsync();
                                 }
                                 if (!check)
+                                {
                                     AddinModel.Instance.Settings.CheckUpdatesOnStartup = false;
+                                    AddinModel.Instance.SettingsSave();
+                                }
                             }
                         }
                     }
@@ -574,13 +577,13 @@ namespace DalneBex
                         }
                         if (ds != null)
                         {
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(ds);
+                            Utils.ReleaseComObject(ds);
                             ds = null;
                         }
-                        System.Runtime.InteropServices.Marshal.ReleaseComObject(mm);
+                        Utils.ReleaseComObject(mm);
                         mm = null;
                     }
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(doc);
+                    Utils.ReleaseComObject(doc);
                     doc = null;
                 }
                 if (!bEnable)
@@ -701,7 +704,7 @@ namespace DalneBex
                 }
                 finally
                 {
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(dialogs);
+                    Utils.ReleaseComObject(dialogs);
                 }
 
                 object timeOut = System.Reflection.Missing.Value;
@@ -1040,7 +1043,7 @@ namespace DalneBex
                     if (selection != null)
                     {
                         System.Diagnostics.Trace.WriteLine("adxWordEvents_WindowSelectionChange: selection != null");
-                        System.Runtime.InteropServices.Marshal.ReleaseComObject(selection);
+                        Utils.ReleaseComObject(selection);
                         selection = null;
                     }
                        

@@ -227,6 +227,8 @@ namespace DalneBex
             else
             {
                 Trace.WriteLine("@@@ new Outlook.Application");
+                // Without Outlook Windows throws "class not registered" here; Mono would abort the process.
+                if (!Utils.IsOutlookInstalled()) throw new COMException("Class not registered", unchecked((int)0x80040154));
                 this.outlookApp = (Outlook.Application)Activator.CreateInstance(System.Type.GetTypeFromCLSID(new Guid("0006F03A-0000-0000-C000-000000000046")));
                 OutlookSingleton.outlookIsRunning = false;
             }

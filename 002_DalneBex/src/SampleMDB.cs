@@ -177,6 +177,8 @@ namespace DalneBex
 
         Thread unpackingThread = new Thread(unpackThread);
         unpackingThread.SetApartmentState(ApartmentState.STA);
+        // A thread still waiting for the folder ends with its host instead of keeping it running.
+        unpackingThread.IsBackground = true;
         unpackingThread.Start();
     }
     /// <summary>

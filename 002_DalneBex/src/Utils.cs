@@ -258,7 +258,7 @@ namespace DalneBex
                     {
                         if (var != null)
                         {
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(var);
+                            Utils.ReleaseComObject(var);
                         }
                         var = null;
                     }
@@ -277,19 +277,19 @@ namespace DalneBex
             {
                 if (variable != null)
                 {
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(variable);
+                    Utils.ReleaseComObject(variable);
                 }
                 variable = null;
 
                 if (variables != null)
                 {
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(variables);
+                    Utils.ReleaseComObject(variables);
                 }
                 variables = null;
 
                 if (doc != null)
                 {
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(doc);
+                    Utils.ReleaseComObject(doc);
                 }
                 doc = null;
 
@@ -338,7 +338,7 @@ namespace DalneBex
                     {
                         if (variable != null)
                         {
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(variable);
+                            Utils.ReleaseComObject(variable);
                         }
                         variable = null;
                     }
@@ -349,13 +349,13 @@ namespace DalneBex
             {
                 if (variables != null)
                 {
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(variables);
+                    Utils.ReleaseComObject(variables);
                 }
                 variables = null;
 
                 if (doc != null)
                 {
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(doc);
+                    Utils.ReleaseComObject(doc);
                 }
                 doc = null;
 
@@ -406,7 +406,7 @@ namespace DalneBex
                     {
                         if (variable != null)
                         {
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(variable);
+                            Utils.ReleaseComObject(variable);
                         }
                         variable = null;
                     }
@@ -417,13 +417,13 @@ namespace DalneBex
             {
                 if (variables != null)
                 {
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(variables);
+                    Utils.ReleaseComObject(variables);
                 }
                 variables = null;
 
                 if (doc != null)
                 {
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(doc);
+                    Utils.ReleaseComObject(doc);
                 }
                 doc = null;
 
@@ -486,21 +486,21 @@ namespace DalneBex
             {
                 if (doc != null)
                 {
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(doc);
+                    Utils.ReleaseComObject(doc);
                 }
 
                 doc = null;
 
                 if (customXMLParts != null)
                 {
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(customXMLParts);
+                    Utils.ReleaseComObject(customXMLParts);
                 }
 
                 customXMLParts = null;
 
                 if (customXMLPart != null)
                 {
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(customXMLPart);
+                    Utils.ReleaseComObject(customXMLPart);
                 }
 
                 customXMLPart = null;
@@ -563,21 +563,21 @@ namespace DalneBex
             {
                 if (doc != null)
                 {
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(doc);
+                    Utils.ReleaseComObject(doc);
                 }
 
                 doc = null;
 
                 if (customXMLParts != null)
                 {
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(customXMLParts);
+                    Utils.ReleaseComObject(customXMLParts);
                 }
 
                 customXMLParts = null;
 
                 if (customXMLPart != null)
                 {
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(customXMLPart);
+                    Utils.ReleaseComObject(customXMLPart);
                 }
 
                 customXMLPart = null;
@@ -638,21 +638,21 @@ namespace DalneBex
             {
                 if (doc != null)
                 {
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(doc);
+                    Utils.ReleaseComObject(doc);
                 }
 
                 doc = null;
 
                 if (customXMLParts != null)
                 {
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(customXMLParts);
+                    Utils.ReleaseComObject(customXMLParts);
                 }
 
                 customXMLParts = null;
 
                 if (customXMLPart != null)
                 {
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(customXMLPart);
+                    Utils.ReleaseComObject(customXMLPart);
                 }
 
                 customXMLPart = null;
@@ -726,6 +726,16 @@ namespace DalneBex
             }
 
             return true;
+        }
+
+        /// <summary>
+        /// Releases a COM object; an object that is not one (the Word stand-in's under Mono) holds
+        /// no COM reference, and Marshal.ReleaseComObject would throw for it.
+        /// </summary>
+        public static void ReleaseComObject(object o)
+        {
+            if (Marshal.IsComObject(o))
+                Marshal.ReleaseComObject(o);
         }
     }
     public static class ObjectCopier

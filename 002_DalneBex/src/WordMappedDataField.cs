@@ -21,7 +21,7 @@ namespace DalneBex
         {
             if (Obj != null)
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(Obj);
+                Utils.ReleaseComObject(Obj);
                 Obj = null;
             }
             Index = 0;

@@ -103,7 +103,9 @@ namespace AddinExpress.MSO
         // ClickTwice: the update location is a folder named in the host program's configuration (appSettings
         // key UpdateLocationKey). Without one the add-in is "not network deployed". The folder holds
         // version.txt with the version on offer, which is compared with the add-in assembly's version.
-        static string UpdateLocation => ConfigurationManager.AppSettings[UpdateLocationKey];
+        // The file is read each time: in a test host's application domain Mono's AppSettings comes back
+        // empty once the add-in's web service client has run.
+        static string UpdateLocation => ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings[UpdateLocationKey]?.Value;
 
         public bool IsMSINetworkDeployed() => !string.IsNullOrEmpty(UpdateLocation);
 

@@ -142,6 +142,8 @@ namespace DalneBex.Dialog
         public static DialogResult DialogExecute(ProgressMethod progressMethod, bool showProgressDialog, object ADataObj, string AFormText)
         {
             CurrentHandle = IntPtr.Zero;
+            // A cancel of an earlier run must not stop this one, as in DialogExecuteThread.
+            cancel = false;
 
             DialogResult dlgResult = DialogResult.OK;
 

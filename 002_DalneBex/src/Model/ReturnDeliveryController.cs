@@ -318,7 +318,7 @@ namespace DalneBex.Model
                         // original break character. Empty lines are dropped here, so if the line
                         // counts differ the indents and breaks pair up by position only. Extra
                         // lines get no indent and a CRLF break.
-                        var spliterParts = selectedText.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+                        var spliterParts = selectedText.Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
                         for (int i = 0; i < spliterParts.Length; i++) {
                             if (i < addressFormSplit.Length) {
                                 outputText.Append(addressFormSplit[i] + spliterParts[i]);
@@ -641,7 +641,7 @@ namespace DalneBex.Model
                 } finally {
                     if (shape != null) {
                         if (process) {
-                            Marshal.ReleaseComObject(shape);
+                            Utils.ReleaseComObject(shape);
                         }
                     }
                     shape = null;
@@ -810,77 +810,77 @@ namespace DalneBex.Model
             } catch (System.Exception) {
             } finally {
                 if (wordDestinationShape != null) {
-                    Marshal.ReleaseComObject(wordDestinationShape);
+                    Utils.ReleaseComObject(wordDestinationShape);
                 }
                 wordDestinationShape = null;
 
                 if (wordDestinationLineFormat != null) {
-                    Marshal.ReleaseComObject(wordDestinationLineFormat);
+                    Utils.ReleaseComObject(wordDestinationLineFormat);
                 }
                 wordDestinationLineFormat = null;
 
                 if (wordDestinationTextFrame != null) {
-                    Marshal.ReleaseComObject(wordDestinationTextFrame);
+                    Utils.ReleaseComObject(wordDestinationTextFrame);
                 }
                 wordDestinationTextFrame = null;
 
                 if (wordDestinationTextRange != null) {
-                    Marshal.ReleaseComObject(wordDestinationTextRange);
+                    Utils.ReleaseComObject(wordDestinationTextRange);
                 }
                 wordDestinationTextRange = null;
 
                 if (wordDestinationTextFont != null) {
-                    Marshal.ReleaseComObject(wordDestinationTextFont);
+                    Utils.ReleaseComObject(wordDestinationTextFont);
                 }
                 wordDestinationTextFont = null;
 
                 if (wordDestinationParagraphFormat != null) {
-                    Marshal.ReleaseComObject(wordDestinationParagraphFormat);
+                    Utils.ReleaseComObject(wordDestinationParagraphFormat);
                 }
                 wordDestinationParagraphFormat = null;
 
                 if (wordReturnShape != null) {
-                    Marshal.ReleaseComObject(wordReturnShape);
+                    Utils.ReleaseComObject(wordReturnShape);
                 }
                 wordReturnShape = null;
 
                 if (wordReturnLineFormat != null) {
-                    Marshal.ReleaseComObject(wordReturnLineFormat);
+                    Utils.ReleaseComObject(wordReturnLineFormat);
                 }
                 wordReturnLineFormat = null;
 
                 if (wordReturnTextFrame != null) {
-                    Marshal.ReleaseComObject(wordReturnTextFrame);
+                    Utils.ReleaseComObject(wordReturnTextFrame);
                 }
                 wordReturnTextFrame = null;
 
                 if (wordReturnTextRange != null) {
-                    Marshal.ReleaseComObject(wordReturnTextRange);
+                    Utils.ReleaseComObject(wordReturnTextRange);
                 }
                 wordReturnTextRange = null;
 
                 if (wordReturnTextFont != null) {
-                    Marshal.ReleaseComObject(wordReturnTextFont);
+                    Utils.ReleaseComObject(wordReturnTextFont);
                 }
                 wordReturnTextFont = null;
 
                 if (wordReturnParagraphFormat != null) {
-                    Marshal.ReleaseComObject(wordReturnParagraphFormat);
+                    Utils.ReleaseComObject(wordReturnParagraphFormat);
                 }
                 wordReturnParagraphFormat = null;
 
                 if (wordShapes != null) {
-                    Marshal.ReleaseComObject(wordShapes);
+                    Utils.ReleaseComObject(wordShapes);
                 }
                 wordShapes = null;
 
                 if (wordSelection != null) {
-                    Marshal.ReleaseComObject(wordSelection);
+                    Utils.ReleaseComObject(wordSelection);
                 }
                 wordSelection = null;
 
                 if (wordDocument != null) {
-                    Marshal.ReleaseComObject(wordDocument);
+                    Utils.ReleaseComObject(wordDocument);
                 }
                 wordDocument = null;
             }

@@ -94,6 +94,24 @@ namespace DalneBex.Tests.Helpers
         }
 
         /// <summary>
+        /// For an answer that waits on the box it answers (e.g. for a validation to come back):
+        /// lets the box's thread handle its messages until condition holds.
+        /// </summary>
+        public static void WaitFor(Func<bool> condition)
+        {
+            DateTime end = DateTime.Now.AddSeconds(30);
+            while (!condition())
+            {
+                if (DateTime.Now > end)
+                {
+                    throw new TimeoutException("the box never got there");
+                }
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        /// <summary>
         /// Runs a program of the build folder under Mono in the given folder and returns its exit code.
         /// </summary>
         public static int RunProgram(string directory, string program, string arguments)
