@@ -1,7 +1,7 @@
 // Stand-in for Word as the add-in's host: Word starts the add-in through Add-in Express, which
 // creates AddinModule and raises its events. This program does that host's part and no more: it
-// opens the in-memory Word with a document, loads the add-in, raises one click or Word event, shuts
-// the add-in down and prints what the job left in the document and on the ribbon.
+// opens the in-memory Word with a document, loads the add-in, raises the clicks or Word events named,
+// shuts the add-in down and prints what the jobs left in the document and on the ribbon.
 // Usage: mono WordHost.exe NAME[,NAME...] TEXTFILE [RECORDSFILE]
 //   NAME        a control of the add-in module (rbEnvelopes, rbLabels, rbInsert, rbValidate,
 //               rbValidateRecipientList, rbOptions, rbAbout, rbHelp, cbbInsert, rcLabelsDialog...)

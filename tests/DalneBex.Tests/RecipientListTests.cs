@@ -202,25 +202,12 @@ namespace DalneBex.Tests
             Exception thrown;
             int answered = Desktop.RunAnswering(() =>
             {
-                PostToThisThread();
+                MonoForms.PostToThisThread();
                 WordHost.Program.Run(word, "rbValidateRecipientList");
                 Application.DoEvents();
             }, answer, out thrown);
             Assert.Null(thrown);
             return answered;
-        }
-
-        /// <summary>
-        /// Mono's WindowsFormsSynchronizationContext hands every post (a BackgroundWorker's end,
-        /// the module's SendMessage) to the thread that first used it. Word has one UI thread, the
-        /// tests a new one for each run: the posts go to the thread the job runs on.
-        /// </summary>
-        private static void PostToThisThread()
-        {
-            new WindowsFormsSynchronizationContext().Dispose();
-            Control control = new Control();
-            control.CreateControl();
-            typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, control);
         }
 
         /// <summary>

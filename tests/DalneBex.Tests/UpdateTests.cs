@@ -1,0 +1,110 @@
+using System;
+using System.Configuration;
+using System.IO;
+using System.Windows.Forms;
+using AddinExpress.MSO;
+using DalneBex.Dialog.CustomControls;
+using DalneBex.Settings;
+using DalneBex.Tests.Helpers;
+using Microsoft.Office.Interop.Word.InMemory;
+using Xunit;
+
+namespace DalneBex.Tests
+{
+    /// <summary>
+    /// The add-in's updates through Add-in Express' ClickTwice, as WordHost loads the add-in: the
+    /// update location named in the test's App.config offers a version, newer than the add-in's or
+    /// the same.
+    /// </summary>
+    public class UpdateTests : IDisposable
+    {
+        private readonly string location = Path.GetFullPath(ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings[ADXAddinModule.UpdateLocationKey].Value);
+        private readonly Version installed = typeof(AddinModule).Assembly.GetName().Version;
+
+        public UpdateTests()
+        {
+            AddinModel.Instance.Settings.CheckUpdatesOnStartup = true;
+            AddinModel.Instance.SettingsSave();
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(location, true);
+        }
+
+        [Fact]
+        public void StartupOffersANewerVersionLaunchesItsDownloaderAndTheUncheckedBoxStopsTheCheck()
+        {
+            Offer(new Version(installed.Major + 1, 0));
+            Assert.Equal(1, Run(form =>
+            {
+                ((CheckBox)Find(form, "checkBoxCheckUpdates")).Checked = false;
+                return "buttonYes";
+            }));
+            Desktop.WaitFor(() => AddinModule.CurrentInstance.LaunchedUpdate != null);
+            Assert.Equal(new Uri(Path.Combine(location, "dalnebex.exe")).AbsoluteUri.ToLowerInvariant(), AddinModule.CurrentInstance.LaunchedUpdate);
+            Assert.False(XmlSettings.Load().CheckUpdatesOnStartup);
+
+            Assert.Equal(0, Run(form => "buttonNo"));
+        }
+
+        [Fact]
+        public void OptionsShowTheLatestVersionInstalledOrANewOneAvailableWithTheRedUpdateButton()
+        {
+            AddinModel.Instance.Settings.CheckUpdatesOnStartup = false;
+            AddinModel.Instance.SettingsSave();
+            Offer(installed);
+            Assert.Equal(AddinModel.Instance.GetLocalizedText("AboutForm.VersionStatusInstalled") + " False Default", OptionsStatus());
+
+            Offer(new Version(installed.Major + 1, 0));
+            Assert.Equal(AddinModel.Instance.GetLocalizedText("AboutForm.VersionStatusAvailable") + " True Red", OptionsStatus());
+        }
+
+        private void Offer(Version version)
+        {
+            Directory.CreateDirectory(location);
+            File.WriteAllText(Path.Combine(location, "version.txt"), version.ToString());
+        }
+
+        /// <summary>
+        /// The General page's update status once its check is done, whether the Update button is
+        /// enabled, and its style.
+        /// </summary>
+        private static string OptionsStatus()
+        {
+            string status = null;
+            Run(form =>
+            {
+                // Opening the page starts its check, unless showing the dialog already did.
+                ((Button)Find(form, "buttonPageGeneral")).PerformClick();
+                Control label = Find(form, "labelVersionStatus");
+                Desktop.WaitFor(() => label.Text != AddinModel.Instance.GetLocalizedText("AboutForm.VersionStatusChecking"));
+                CustomButton update = (CustomButton)Find(form, "buttonUpdate");
+                status = label.Text + " " + update.Enabled + " " + update.Style;
+                return "buttonCancel";
+            }, "rbOptions");
+            return status;
+        }
+
+        /// <summary>
+        /// Word starts with the add-in and the controls named are clicked; returns the number of
+        /// dialogs answered.
+        /// </summary>
+        private static int Run(Func<Form, string> answer, params string[] names)
+        {
+            Exception thrown;
+            int answered = Desktop.RunAnswering(() =>
+            {
+                MonoForms.PostToThisThread();
+                WordHost.Program.Run(new WordApplication(), names);
+            }, answer, out thrown);
+            Assert.Null(thrown);
+            return answered;
+        }
+
+        private static Control Find(Form form, string name)
+        {
+            return form.Controls.Find(name, true)[0];
+        }
+    }
+}
