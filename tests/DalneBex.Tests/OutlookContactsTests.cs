@@ -90,6 +90,8 @@ namespace DalneBex.Tests
         public void APickedContactIsKeptInSettingsXmlAndFillsTheAddressFromTheRecentContactsMenu()
         {
             IAddinSettings settings = AddinModel.Instance.Settings;
+            // Saved without Word, which the match fields are otherwise built from.
+            settings.MatchFields = new MatchFields(16);
             OutlookContactWrapper picked = new OutlookContactWrapper(Contact());
             settings.SelectedOutlookContacts.Insert(0, picked);
             try

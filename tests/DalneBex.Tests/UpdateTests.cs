@@ -23,6 +23,8 @@ namespace DalneBex.Tests
 
         public UpdateTests()
         {
+            // Saved before the add-in is connected, so the match fields are not built from Word.
+            AddinModel.Instance.Settings.MatchFields = new DalneBex.Settings.MatchFields(16);
             AddinModel.Instance.Settings.CheckUpdatesOnStartup = true;
             AddinModel.Instance.SettingsSave();
         }
