@@ -65,6 +65,8 @@ namespace WordHost
                 {
                     module.RaiseClick(name);
                 }
+                // Word's message loop hands the add-in the messages it posted itself (1025, 1026).
+                System.Windows.Forms.Application.DoEvents();
             }
             string ribbon = "";
             foreach (ADXRibbonTab tab in module.GetContainer().Components.OfType<ADXRibbonTab>())

@@ -55,7 +55,7 @@ namespace DalneBex.Tests
                     firstWithError = Find(form, "richTextCurrentRecord").Text;
                     Find(form, "textBoxHN").Text = "12";
                     ((Button)Find(form, "buttonValidate")).PerformClick();
-                    Desktop.WaitFor(() => !controller.CurrentRecordHasErrors);
+                    Desktop.WaitFor(() => !controller.CurrentAddress.ValidateInProgress && !controller.CurrentRecordHasErrors);
                     errorsAfterCorrection = controller.ValidatedAddressesWithErrorsCount;
                     return "buttonNext";
                 }
@@ -194,8 +194,7 @@ namespace DalneBex.Tests
         }
 
         /// <summary>
-        /// Clicks Validate Recipient List as WordHost does, answering each dialog the add-in opens,
-        /// and lets the add-in handle the messages it sent itself, as Word's message loop does.
+        /// Clicks Validate Recipient List as WordHost does, answering each dialog the add-in opens.
         /// </summary>
         private static int Run(WordApplication word, Func<Form, string> answer)
         {
@@ -204,7 +203,6 @@ namespace DalneBex.Tests
             {
                 MonoForms.PostToThisThread();
                 WordHost.Program.Run(word, "rbValidateRecipientList");
-                Application.DoEvents();
             }, answer, out thrown);
             Assert.Null(thrown);
             return answered;

@@ -62,7 +62,16 @@ namespace DalneBex.Tests.Helpers
                     {
                         form.Tag = "answered";
                         answered++;
-                        ((Button)form.Controls.Find(answer(form), true)[0]).PerformClick();
+                        try
+                        {
+                            ((Button)form.Controls.Find(answer(form), true)[0]).PerformClick();
+                        }
+                        catch (Exception failure)
+                        {
+                            // A box the answer can't handle is closed, and the test fails with the reason.
+                            error = error ?? failure;
+                            form.Close();
+                        }
                         break;
                     }
                 }
@@ -76,7 +85,7 @@ namespace DalneBex.Tests.Helpers
                 }
                 catch (Exception e)
                 {
-                    error = e;
+                    error = error ?? e;
                 }
                 finally
                 {
@@ -87,6 +96,8 @@ namespace DalneBex.Tests.Helpers
             thread.Start();
             if (!thread.Join(TimeSpan.FromMinutes(2)))
             {
+                // Mono raises Idle on every thread: the boxes of the tests that follow are not this one's.
+                Application.Idle -= onIdle;
                 throw new TimeoutException("a modal box was left unanswered");
             }
             thrown = error;
