@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using DalneBex.Localization;
@@ -107,14 +106,13 @@ namespace DalneBex
         }
 
         /// <summary>
-        /// The texts come from the Localization.xml chosen in the options when that file exists,
-        /// otherwise from the copy embedded in the add-in.
+        /// The texts come from the copy embedded in the add-in; the settings give no other
+        /// Localization.xml (XmlSettings.LocalizationFilePath is always empty).
         /// </summary>
         private void load()
         {
             settings = XmlSettings.Load();
-            string path = settings.LocalizationFilePath;
-            locale = path.Length > 0 && File.Exists(path) ? Localization.Localization.GetFromFile(path) : Localization.Localization.GetFromResources();
+            locale = Localization.Localization.GetFromResources();
         }
 
         /// <summary>

@@ -1,8 +1,7 @@
 // Stand-in for Add-in Express' add-in module (AddinExpress.MSO.ADXAddinModule), a small working
 // replacement: Office does not load the add-in here, so a host program creates the module, connects it
-// to its host application and raises what Office would: clicks by control name, ribbon property
-// queries and Word's events. SendMessage, the update (ClickTwice) members and registration work as
-// described at each member.
+// to its host application and raises what Office would: clicks by control name and Word's events.
+// SendMessage, the update (ClickTwice) members and registration work as described at each member.
 using System;
 using System.ComponentModel;
 using System.Configuration;
@@ -83,9 +82,6 @@ namespace AddinExpress.MSO
         /// and built-in controls only).
         /// </summary>
         public bool RaiseClick(string name) => ((ADXComponentBase)FindControl(name)).RaiseClick();
-
-        /// <summary>Host side: what Office does when it asks a ribbon control for a property: raises PropertyChanging and returns the value the add-in gave.</summary>
-        public object QueryRibbonProperty(string name, ADXRibbonControlPropertyType type) => ((ADXRibbonControl)FindControl(name)).Query(type);
 
         /// <summary>
         /// Host side: raises Word's event of that name (DocumentOpen, Quit, WindowActivate,

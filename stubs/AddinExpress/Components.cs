@@ -1,7 +1,7 @@
 // Stand-in for Add-in Express' components (AddinExpress.MSO): the ribbon controls, ribbon commands,
 // command bars with their buttons and built-in controls, and the Word application events that the
 // add-in's designer creates. They keep what the add-in sets; the host raises their events through
-// ADXAddinModule (RaiseClick, QueryRibbonProperty, RaiseWordEvent).
+// ADXAddinModule (RaiseClick, RaiseWordEvent).
 using System;
 using System.Collections;
 using System.ComponentModel;
@@ -30,13 +30,6 @@ namespace AddinExpress.MSO
         public bool Visible { get; set; } = true;
         public bool Enabled { get; set; } = true;
         public event ADXRibbonPropertyChanging_EventHandler PropertyChanging;
-
-        internal object Query(ADXRibbonControlPropertyType type)
-        {
-            var e = new ADXRibbonPropertyChangingEventArgs(type, type == ADXRibbonControlPropertyType.Visible ? (object)Visible : null);
-            PropertyChanging?.Invoke(this, e);
-            return e.Value;
-        }
     }
 
     public class ADXRibbonTab : ADXRibbonControl

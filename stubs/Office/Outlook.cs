@@ -119,10 +119,8 @@ namespace Microsoft.Office.Interop.Outlook.InMemory
         public string MailingAddress => string.Join("\r\n", new[] { MailingAddressStreet, MailingAddressPostOfficeBox,
             (MailingAddressPostalCode + " " + MailingAddressCity).Trim(), MailingAddressState, MailingAddressCountry }
             .Where(s => !string.IsNullOrEmpty(s)));
-        public int SaveCount { get; private set; }
-        public bool Displayed { get; private set; }
-
-        public void Save() => SaveCount++;
-        public void Display(object Modal) => Displayed = true;
+        /// <summary>The item lives in memory only: there is no store to save it to, no window to show it in.</summary>
+        public void Save() { }
+        public void Display(object Modal) { }
     }
 }

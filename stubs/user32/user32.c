@@ -5,7 +5,9 @@
  * foreground, only the desktop window exists, hooks are accepted but never called, and
  * messages to a window that does not exist are not delivered.
  * The build compiles it into the shared output folder as libuser32.dll.so, where Mono looks for
- * DllImport("user32.dll"); the assemblies' .config files map the other spellings to it.
+ * DllImport("user32.dll"). No .config maps the other spellings to it: ProgressForm's
+ * DllImport("User32") GetWindowRect is called only for a foreground window, which this desktop
+ * never has, and torvaTix's DllImport("User32.dll") SendMessage is declared but not called.
  */
 #include <stdint.h>
 #include <string.h>

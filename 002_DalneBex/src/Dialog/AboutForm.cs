@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Diagnostics;
-using System.Reflection;
 using System.Windows.Forms;
 using DalneBex.AutoUpdate;
 using DalneBex.Dialog.CustomControls;
@@ -27,9 +26,8 @@ namespace DalneBex.Dialog
         {
             InitializeComponent();
 
-            FileVersionInfo info = FileVersionInfo.GetVersionInfo(Assembly.GetExecutingAssembly().Location);
             this.Text = AddinModel.Instance.GetLocalizedText("Ribbon.rbAbout");
-            this.labelVersion.Text = String.Format(AddinModel.Instance.GetLocalizedText("AboutForm.Version"), info.FileVersion);
+            this.labelVersion.Text = String.Format(AddinModel.Instance.GetLocalizedText("AboutForm.Version"), Utils.AssemblyVersion());
             this.linkChanges.Text = AddinModel.Instance.GetLocalizedText("AboutForm.VersionStatusAvailableLink");
             this.buttonUpdate.Text = AddinModel.Instance.GetLocalizedText("OptionsForm.buttonUpdateAddin");
             this.buttonOK.Text = AddinModel.Instance.GetLocalizedText("MessageBoxForm.Buttton.OK");
@@ -45,13 +43,10 @@ namespace DalneBex.Dialog
         /// </summary>
         public UpdateInfo UpdateOnClose { get; set; }
 
-        private AboutUpdateStatuses updateStatus;
         private AboutUpdateStatuses UpdateStatus
         {
-            get { return this.updateStatus; }
             set
             {
-                this.updateStatus = value;
                 this.linkChanges.Visible = value == AboutUpdateStatuses.Available;
                 this.buttonUpdate.Enabled = value == AboutUpdateStatuses.Available;
                 this.buttonUpdate.Style = value == AboutUpdateStatuses.Available ? ButtonStyles.Red : ButtonStyles.Default;

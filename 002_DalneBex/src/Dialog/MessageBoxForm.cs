@@ -80,9 +80,6 @@ namespace DalneBex.Dialog
                     case MessageBoxIcon.Hand:
                         form.pictureBoxImage.Image = SystemIcons.Error.ToBitmap();
                         break;
-                    case MessageBoxIcon.Question:
-                        form.pictureBoxImage.Image = SystemIcons.Question.ToBitmap();
-                        break;
                     case MessageBoxIcon.Exclamation:
                         form.pictureBoxImage.Image = SystemIcons.Warning.ToBitmap();
                         break;
@@ -92,14 +89,6 @@ namespace DalneBex.Dialog
                     default:
                         form.pictureBoxImage.Visible = false;
                         break;
-                }
-
-                if (buttons == MessageBoxButtons.YesNo)
-                {
-                    form.buttonOK.Text = "Yes";
-                    form.buttonOK.DialogResult = DialogResult.Yes;
-                    form.buttonCancel.Text = "No";
-                    form.buttonCancel.DialogResult = DialogResult.No;
                 }
 
                 if (buttons == MessageBoxButtons.OK)

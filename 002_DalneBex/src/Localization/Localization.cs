@@ -60,14 +60,6 @@ namespace DalneBex.Localization
 			return string.Empty;
 		}
 
-		internal static Localization GetFromFile(string filePath)
-		{
-			using (StreamReader streamReader = new StreamReader(filePath))
-			{
-				return read(streamReader);
-			}
-		}
-
 		/// <summary>
 		/// Null means the embedded resource was not found under that name.
 		/// </summary>
