@@ -8,6 +8,7 @@ using DalneBex.Model;
 using DalneBex.Options;
 using DalneBex.Settings;
 using DalneBex.Tests.Helpers;
+using static DalneBex.Tests.Helpers.Desktop;
 using Microsoft.Office.Core;
 using Microsoft.Office.Interop.Word;
 using Microsoft.Office.Interop.Word.InMemory;
@@ -175,12 +176,7 @@ namespace DalneBex.Tests
         private static void Run(WordApplication word, Func<Form, string> answer, params string[] jobs)
         {
             string error = null;
-            Exception thrown;
-            Desktop.RunAnswering(() =>
-            {
-                MonoForms.PostToThisThread();
-                WordHost.Program.Run(word, jobs);
-            }, form =>
+            RunWordHost(word, form =>
             {
                 if (form is ExceptionForm)
                 {
@@ -188,8 +184,7 @@ namespace DalneBex.Tests
                     return "buttonOK";
                 }
                 return answer(form);
-            }, out thrown);
-            Assert.Null(thrown);
+            }, jobs);
             Assert.Null(error);
         }
 
@@ -215,11 +210,6 @@ namespace DalneBex.Tests
             Desktop.WaitFor(() => !((AddressForm)wizard).Address.ValidateInProgress && Find(wizard, "richTextValidatedAddress").Text.Length > 0);
             validated = Find(wizard, "richTextValidatedAddress").Text;
             return "buttonNext";
-        }
-
-        private static Control Find(Form form, string name)
-        {
-            return form.Controls.Find(name, true)[0];
         }
 
         private static ADXRibbonButton Button(string name)

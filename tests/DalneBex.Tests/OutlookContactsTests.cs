@@ -6,6 +6,7 @@ using DalneBex.Dialog;
 using DalneBex.Model;
 using DalneBex.Settings;
 using DalneBex.Tests.Helpers;
+using static DalneBex.Tests.Helpers.Desktop;
 using Microsoft.Office.Interop.Outlook.InMemory;
 using Microsoft.Office.Interop.Word.InMemory;
 using Xunit;
@@ -28,12 +29,7 @@ namespace DalneBex.Tests
             WordApplication word = new WordApplication();
             word.ActiveDocument.LoadText("Letter");
             List<string> controls = new List<string>();
-            Exception thrown;
-            int answered = Desktop.RunAnswering(() =>
-            {
-                MonoForms.PostToThisThread();
-                WordHost.Program.Run(word, "rbEnvelopes", "rbLabels", "rbInsert");
-            }, form =>
+            int answered = RunWordHost(word, form =>
             {
                 if (!(form is AddressForm))
                 {
@@ -49,9 +45,8 @@ namespace DalneBex.Tests
                 controls.Add("contact button " + Find(form, "buttonSelectContact").Visible + ", save box " + (save.Visible && save.Enabled));
                 save.Checked = true;
                 return "buttonNext";
-            }, out thrown);
+            }, "rbEnvelopes", "rbLabels", "rbInsert");
 
-            Assert.Null(thrown);
             Assert.Equal(3, answered);
             Assert.Equal(Enumerable.Repeat("contact button False, save box True", 3), controls);
             Assert.Equal(new[] { "wdDialogToolsCreateEnvelope", "wdDialogToolsCreateLabels" }, word.ShownDialogs.Select(d => d.Kind.ToString()));
@@ -123,11 +118,6 @@ namespace DalneBex.Tests
         {
             return new[] { address.Greeting, address.FirstName, address.LastName, address.CompanyName, address.UnstructuredDeliveryPointLocation,
                            address.PostalCode, address.Municipality, address.CountryName, address.PoBox };
-        }
-
-        private static Control Find(Form form, string name)
-        {
-            return form.Controls.Find(name, true)[0];
         }
     }
 }

@@ -11,6 +11,7 @@ using DalneBex.Model;
 using DalneBex.OfficeUtils;
 using DalneBex.Settings;
 using DalneBex.Tests.Helpers;
+using static DalneBex.Tests.Helpers.Desktop;
 using Microsoft.Office.Interop.Word;
 using Microsoft.Office.Interop.Word.InMemory;
 using Xunit;
@@ -198,14 +199,7 @@ namespace DalneBex.Tests
         /// </summary>
         private static int Run(WordApplication word, Func<Form, string> answer)
         {
-            Exception thrown;
-            int answered = Desktop.RunAnswering(() =>
-            {
-                MonoForms.PostToThisThread();
-                WordHost.Program.Run(word, "rbValidateRecipientList");
-            }, answer, out thrown);
-            Assert.Null(thrown);
-            return answered;
+            return RunWordHost(word, answer, "rbValidateRecipientList");
         }
 
         /// <summary>
@@ -217,11 +211,6 @@ namespace DalneBex.Tests
             ((Button)Find(wizard, "buttonNext")).PerformClick();
             Desktop.WaitFor(() => controller.CurrentStep == RecipientListWizardStep.ContinueListIterate);
             return controller;
-        }
-
-        private static Control Find(Form form, string name)
-        {
-            return form.Controls.Find(name, true)[0];
         }
 
         private static IEnumerable<Control> All(Control parent)

@@ -6,6 +6,7 @@ using AddinExpress.MSO;
 using DalneBex.Dialog.CustomControls;
 using DalneBex.Settings;
 using DalneBex.Tests.Helpers;
+using static DalneBex.Tests.Helpers.Desktop;
 using Microsoft.Office.Interop.Word.InMemory;
 using Xunit;
 
@@ -94,19 +95,7 @@ namespace DalneBex.Tests
         /// </summary>
         private static int Run(Func<Form, string> answer, params string[] names)
         {
-            Exception thrown;
-            int answered = Desktop.RunAnswering(() =>
-            {
-                MonoForms.PostToThisThread();
-                WordHost.Program.Run(new WordApplication(), names);
-            }, answer, out thrown);
-            Assert.Null(thrown);
-            return answered;
-        }
-
-        private static Control Find(Form form, string name)
-        {
-            return form.Controls.Find(name, true)[0];
+            return RunWordHost(new WordApplication(), answer, names);
         }
     }
 }

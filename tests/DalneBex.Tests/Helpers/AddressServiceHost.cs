@@ -29,8 +29,10 @@ namespace DalneBex.Tests.Helpers
             probe.Stop();
 
             string exe = Path.Combine(Desktop.BuildDirectory, "AddressService.exe");
-            process = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + port) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+            process = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + port) { UseShellExecute = false, RedirectStandardOutput = true });
             process.StandardOutput.ReadLine();
+            // The service logs each request; read on, or it blocks once the pipe is full.
+            process.StandardOutput.BaseStream.CopyToAsync(Stream.Null);
             // The test domain unloads before the test host exits; either ends the server.
             AppDomain.CurrentDomain.DomainUnload += (s, e) => Stop();
             AppDomain.CurrentDomain.ProcessExit += (s, e) => Stop();

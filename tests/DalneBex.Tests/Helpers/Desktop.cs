@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
+using Microsoft.Office.Interop.Word.InMemory;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -64,7 +65,7 @@ namespace DalneBex.Tests.Helpers
                         answered++;
                         try
                         {
-                            ((Button)form.Controls.Find(answer(form), true)[0]).PerformClick();
+                            ((Button)Find(form, answer(form))).PerformClick();
                         }
                         catch (Exception failure)
                         {
@@ -102,6 +103,27 @@ namespace DalneBex.Tests.Helpers
             }
             thrown = error;
             return answered;
+        }
+
+        /// <summary>
+        /// Raises the clicks or Word events named in word as WordHost does, answering each dialog
+        /// the add-in opens; returns the number answered, and fails the test on what the jobs threw.
+        /// </summary>
+        public static int RunWordHost(WordApplication word, Func<Form, string> answer, params string[] names)
+        {
+            Exception thrown;
+            int answered = RunAnswering(() =>
+            {
+                MonoForms.PostToThisThread();
+                WordHost.Program.Run(word, names);
+            }, answer, out thrown);
+            Xunit.Assert.Null(thrown);
+            return answered;
+        }
+
+        public static Control Find(Form form, string name)
+        {
+            return form.Controls.Find(name, true)[0];
         }
 
         /// <summary>
