@@ -1,7 +1,7 @@
 // Stand-in for Add-in Express' components (AddinExpress.MSO): the ribbon controls, ribbon commands,
 // command bars with their buttons and built-in controls, and the Word application events that the
 // add-in's designer creates. They keep what the add-in sets; the host raises their events through
-// ADXAddinModule (RaiseClick, RaiseWordEvent).
+// ADXAddinModule (RaiseClick, RaiseWordEvent) and ask ribbon controls for their properties (Query).
 using System;
 using System.Collections;
 using System.ComponentModel;
@@ -30,6 +30,18 @@ namespace AddinExpress.MSO
         public bool Visible { get; set; } = true;
         public bool Enabled { get; set; } = true;
         public event ADXRibbonPropertyChanging_EventHandler PropertyChanging;
+
+        /// <summary>
+        /// Host side: what Office does when it shows the control, or again after the add-in has changed
+        /// it: asks for the property (Visible starts as the control's own, Image as none), raising
+        /// PropertyChanging, and returns the value the add-in gave.
+        /// </summary>
+        public object Query(ADXRibbonControlPropertyType type)
+        {
+            var e = new ADXRibbonPropertyChangingEventArgs(type, type == ADXRibbonControlPropertyType.Visible ? (object)Visible : null);
+            PropertyChanging?.Invoke(this, e);
+            return e.Value;
+        }
     }
 
     public class ADXRibbonTab : ADXRibbonControl

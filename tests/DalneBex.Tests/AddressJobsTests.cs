@@ -139,22 +139,22 @@ namespace DalneBex.Tests
         }
 
         [Fact]
-        public void WindowSelectionChangeDisablesTheAddressButtonsOnAShapeAndEnablesThemOnText()
+        public void WindowSelectionChangeDisablesTheAddressButtonsOnAShapeWhereTheyOpenNothingAndEnablesThemOnText()
         {
             WordApplication word = Word("Letter");
             object anchor = null;
             word.Selection.SelectShape((WordShape)word.ActiveDocument.Shapes.AddTextbox(MsoTextOrientation.msoTextOrientationHorizontal, 0, 0, 50, 50, ref anchor));
             bool enabledOnShape = true;
             Exception thrown;
-            int errors = Desktop.RunAnswering(() =>
+            int opened = Desktop.RunAnswering(() =>
             {
-                WordHost.Program.Run(word, "WindowSelectionChange");
+                WordHost.Program.Run(word, "WindowSelectionChange", "rbEnvelopes");
                 enabledOnShape = Button("rbEnvelopes").Enabled;
                 word.Selection.SetRange(0, 6);
                 AddinModule.CurrentInstance.RaiseWordEvent("WindowSelectionChange", word.Selection);
             }, form => "buttonOK", out thrown);
 
-            Assert.Equal(0, errors);
+            Assert.Equal(0, opened);
             Assert.False(enabledOnShape);
             Assert.True(Button("rbEnvelopes").Enabled && Button("rbLabelsMailings").Enabled);
         }

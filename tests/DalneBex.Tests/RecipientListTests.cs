@@ -86,6 +86,24 @@ namespace DalneBex.Tests
         }
 
         [Fact]
+        public void WordShowsValidateRecipientListEnabledOnlyForADocumentWithADataSource()
+        {
+            WordApplication withList = Word(Header, "Mr\tJan\tPeeters\tRue de la Loi\t16\t1000\tBruxelles");
+            string[] ribbons = new string[2];
+            Exception thrown;
+            int opened = RunAnswering(() =>
+            {
+                MonoForms.PostToThisThread();
+                ribbons[0] = WordHost.Program.Run(withList, "WindowSelectionChange");
+                ribbons[1] = WordHost.Program.Run(new WordApplication(), "rbValidateRecipientList");
+            }, form => "buttonCancel", out thrown);
+
+            Assert.Null(thrown);
+            Assert.Equal(0, opened);
+            Assert.Equal(new[] { false, true }, ribbons.Select(r => r.Split('\n').Single(l => l.Contains("| Mail merge: Validate recipient list [")).TrimEnd().EndsWith("(disabled)")));
+        }
+
+        [Fact]
         public void FieldsMatchWordsMappedFieldFirstThenTheUsualNamesAndEachSourceFieldOnlyOnce()
         {
             WordApplication word = Word("Naam\tStraat\tAdres\tNummer\tPostcode\tGemeente", "Peeters\tWetstraat\tRue de la Loi\t16\t1000\tBruxelles");
