@@ -75,7 +75,7 @@ namespace WordHost
                 shown = ShowRibbon(module);
             }
             string ribbon = "";
-            foreach (ADXRibbonTab tab in shown.Keys.OfType<ADXRibbonTab>())
+            foreach (ADXRibbonTab tab in module.GetContainer().Components.OfType<ADXRibbonTab>().Where(shown.ContainsKey))
             {
                 foreach (ADXRibbonGroup group in tab.Controls.OfType<ADXRibbonGroup>().Where(g => shown.ContainsKey(g) && g.Controls.Count > 0))
                 {
