@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using AddinExpress.MSO;
 using DalneBex.Dialog;
@@ -215,6 +216,23 @@ namespace DalneBex.Tests
         private static ADXRibbonButton Button(string name)
         {
             return (ADXRibbonButton)AddinModule.CurrentInstance.FindControl(name);
+        }
+
+        [Fact]
+        public void AnErrorReportedFromAnotherThreadAfterAnErrorDialogIsStillShown()
+        {
+            Exception thrown;
+            int shown = RunAnswering(() =>
+            {
+                WordHost.Program.Run(Word("Letter"));
+                ExceptionForm.ShowExceptionError(new InvalidOperationException("first"));
+                Thread worker = new Thread(() => ExceptionForm.ShowExceptionError(new InvalidOperationException("second")));
+                worker.Start();
+                worker.Join();
+            }, form => "buttonOK", out thrown);
+
+            Assert.Null(thrown);
+            Assert.Equal(2, shown);
         }
     }
 }

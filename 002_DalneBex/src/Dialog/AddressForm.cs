@@ -668,7 +668,7 @@ namespace DalneBex.Dialog
                         case WizardType.RecipientList:
                             recipientListController.ReplaceCurrentAddress(ObjectCopier.Clone(pair.Value));
                             DoSetAddress(recipientListController.CurrentAddress);
-                            returnDeliveryController.CurrentAddress.SetView(this);
+                            recipientListController.CurrentAddress.SetView(this);
                             CurrentAddress.Title = currentAddressTitle;
                             break;
                     }
@@ -1459,12 +1459,13 @@ namespace DalneBex.Dialog
                 SetCurrentAddressFromController();
             }
             priorValidatedCount = recipientListController.ValidateCount;
-            // The bar only moves forward, one step per pass, up to ValidateCount. With Value 3 and
-            // ValidateCount 7 it steps four times. A smaller count leaves it unchanged. On the
-            // ContinueListIterate step the bar is not advanced at all.
+            // The bar only moves forward, one step per pass, up to ValidateCount or its Maximum,
+            // whichever is less. With Value 3 and ValidateCount 7 it steps four times. A smaller
+            // count leaves it unchanged. On the ContinueListIterate step the bar is not advanced
+            // at all.
             if (recipientListController.CurrentStep != RecipientListWizardStep.ContinueListIterate)
             {
-                int newProgressBarValue = recipientListController.ValidateCount;
+                int newProgressBarValue = Math.Min(recipientListController.ValidateCount, progressBar.Maximum);
                 while (progressBar.Value < newProgressBarValue)
                 {
                     try

@@ -45,7 +45,8 @@ namespace DalneBex.Dialog
         {
             InitializeComponent();
             // Every constructor call overwrites the shared instance. That includes the dialogs
-            // created by Show, so the static helpers target the most recently created form.
+            // created by Show, so the static helpers target the most recently created form; Show
+            // puts the earlier one back once its dialog is closed and disposed.
             instance = this;
         }
         private void DoShowException(string message, string title)
@@ -180,6 +181,7 @@ namespace DalneBex.Dialog
 
             DialogResult ret = DialogResult.None;
 
+            ExceptionForm shared = instance;
             ExceptionForm form = new ExceptionForm();
             if (form != null)
             {
@@ -191,9 +193,9 @@ namespace DalneBex.Dialog
                 sf.Trimming = StringTrimming.Word;
                 // CreateGraphics forces the window handle to be created before the form is shown.
                 Graphics g = form.CreateGraphics();
-                // The width is fixed to the label, so longer text wraps and only the measured
-                // height grows.
-                SizeF size = g.MeasureString(text, form.labelText.Font, form.labelText.Width, sf);
+                // The label shows the error's message when there is one, else the text. The width
+                // is fixed to the label, so longer text wraps and only the measured height grows.
+                SizeF size = g.MeasureString(err != null ? err.Message : text, form.labelText.Font, form.labelText.Width, sf);
 
                 // Dispose unmanaged resources
                 sf.Dispose();
@@ -304,7 +306,7 @@ namespace DalneBex.Dialog
                     foreach (System.Collections.DictionaryEntry i in err.Data)
                     {
                         // Each data entry is followed by a blank line.
-                        form.tbStackTrace.Text += i.Key.ToString() + ":" + i.Value.ToString() + Environment.NewLine;
+                        form.tbStackTrace.Text += i.Key.ToString() + ":" + i.Value + Environment.NewLine;
                         form.tbStackTrace.Text += Environment.NewLine;
                     }
                     // GetBaseException returns err itself when there is no inner exception. This
@@ -354,6 +356,7 @@ namespace DalneBex.Dialog
                 ret = form.ShowDialog(owner);
                 // A form shown with ShowDialog is only hidden when closed, so it is disposed here.
                 form.Dispose();
+                instance = shared;
             }
             return ret;
         }

@@ -209,22 +209,30 @@ namespace DalneBex.Dialog
                 ee.Reset();
                 thread.Start();
 
-                if (progressMethod != null)
+                try
                 {
-                    using (ProgressValueArgs pValue = new ProgressValueArgs(null))
+                    if (progressMethod != null)
                     {
-                        pValue.DataObj = ADataObj;
-                        progressMethod(pValue);
-                        if (pValue.Cancel)
-                            dlgResult = DialogResult.Abort;
+                        using (ProgressValueArgs pValue = new ProgressValueArgs(null))
+                        {
+                            pValue.DataObj = ADataObj;
+                            progressMethod(pValue);
+                            if (pValue.Cancel)
+                                dlgResult = DialogResult.Abort;
+                        }
                     }
                 }
-            }
-
-            //закрыть форму
-            if (thread.ThreadState == ThreadState.Running)
-            {
-                ProgressForm.MsgProgressCommand.PostMessage(CurrentHandle, (IntPtr)ProgressCommand.cmdTerminateThread, IntPtr.Zero);
+                finally
+                {
+                    // Waits for the dialog's window, so the terminate reaches it also when the
+                    // method ended or threw before the window was made.
+                    ee.WaitOne();
+                    //закрыть форму
+                    if (thread.IsAlive)
+                    {
+                        ProgressForm.MsgProgressCommand.PostMessage(CurrentHandle, (IntPtr)ProgressCommand.cmdTerminateThread, IntPtr.Zero);
+                    }
+                }
             }
 
             thread = null;
@@ -263,22 +271,30 @@ namespace DalneBex.Dialog
                 ee.Reset();
                 thread.Start();
 
-                if (progressMethod != null)
+                try
                 {
-                    using (ProgressValueArgs pValue = new ProgressValueArgs(null))
+                    if (progressMethod != null)
                     {
-                        pValue.DataObj = ADataObj;
-                        progressMethod(pValue);
-                        if (pValue.Cancel)
-                            dlgResult = DialogResult.Abort;
+                        using (ProgressValueArgs pValue = new ProgressValueArgs(null))
+                        {
+                            pValue.DataObj = ADataObj;
+                            progressMethod(pValue);
+                            if (pValue.Cancel)
+                                dlgResult = DialogResult.Abort;
+                        }
                     }
                 }
-            }
-
-            //закрыть форму
-            if (thread.ThreadState == ThreadState.Running)
-            {
-                ProgressForm.MsgProgressCommand.PostMessage(CurrentHandle, (IntPtr)ProgressCommand.cmdTerminateThread, IntPtr.Zero);
+                finally
+                {
+                    // Waits for the dialog's window, so the terminate reaches it also when the
+                    // method ended or threw before the window was made.
+                    ee.WaitOne();
+                    //закрыть форму
+                    if (thread.IsAlive)
+                    {
+                        ProgressForm.MsgProgressCommand.PostMessage(CurrentHandle, (IntPtr)ProgressCommand.cmdTerminateThread, IntPtr.Zero);
+                    }
+                }
             }
 
             thread = null;

@@ -361,13 +361,12 @@ namespace DalneBex.Model
                     // DeliveryAddress or the controller, and the dialog result is ignored.
                     var recipientListAddressForm = new AddressForm(wizardType);
 
-                    recipientListAddressForm = new AddressForm(wizardType);
-
                     var recipientListDeliveryAddress = new Address(AddressType.Structured);
                     recipientListDeliveryAddress.SetView(recipientListAddressForm);
                     recipientListAddressForm.Address.Title = AddinModel.Instance.GetLocalizedText("ReturnDeliveryController.Recipients");
 
                     recipientListAddressForm.ShowDialog();
+                    recipientListAddressForm.Dispose();
                     break;
 
                 default:
@@ -807,7 +806,8 @@ namespace DalneBex.Model
                         }
                     }
                 }
-            } catch (System.Exception) {
+            } catch (System.Exception ex) {
+                ExceptionForm.ShowExceptionError(ex);
             } finally {
                 if (wordDestinationShape != null) {
                     Utils.ReleaseComObject(wordDestinationShape);

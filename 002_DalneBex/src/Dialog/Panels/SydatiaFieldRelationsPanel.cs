@@ -41,6 +41,9 @@ namespace DalneBex.Dialog.Panels {
 			if (disposing && (components != null)) {
 				components.Dispose();
 			}
+			if (disposing && (menuPopup != null)) {
+				menuPopup.Dispose();
+			}
 			base.Dispose(disposing);
 		}
 
@@ -383,6 +386,8 @@ namespace DalneBex.Dialog.Panels {
 
       Rectangle cellInScreen = dgvSydatiaFieldRelations.GetCellDisplayRectangle(columnIndex, rowIndex, true);
 
+      // The menu of an earlier click has closed; its drop-down goes with the panel it hosts.
+      if (menuPopup != null) menuPopup.Dispose();
       fieldsMenuPanel = new FieldsMenuPanel();
       fieldsMenuPanel.ItemSize = 24;
       fieldsMenuPanel.Fields = fieldWrappers;
