@@ -360,6 +360,8 @@ namespace DalneBex.Model
                     // This mode shows only a recipient list. It does not use ReturnAddress,
                     // DeliveryAddress or the controller, and the dialog result is ignored.
                     var recipientListAddressForm = new AddressForm(wizardType);
+                    recipientListAddressForm.Dispose();
+                    recipientListAddressForm = new AddressForm(wizardType);
 
                     var recipientListDeliveryAddress = new Address(AddressType.Structured);
                     recipientListDeliveryAddress.SetView(recipientListAddressForm);
