@@ -84,15 +84,17 @@ namespace GarviNor
         /// </summary>
         private static void AddAvailableOleDbProviders(Exception err)
         {
-            OleDbDataReader providers = OleDbEnumerator.GetRootEnumerator();
-            int i = 1;
-            while (providers.Read())
+            using (OleDbDataReader providers = OleDbEnumerator.GetRootEnumerator())
             {
-                for (int j = 0; j < providers.FieldCount; j++)
+                int i = 1;
+                while (providers.Read())
                 {
-                    err.Data.Add(string.Format("Available provider [{0}] {1}", i, providers.GetName(j)), providers.GetValue(j).ToString());
+                    for (int j = 0; j < providers.FieldCount; j++)
+                    {
+                        err.Data.Add(string.Format("Available provider [{0}] {1}", i, providers.GetName(j)), providers.GetValue(j).ToString());
+                    }
+                    i++;
                 }
-                i++;
             }
         }
 
@@ -154,71 +156,73 @@ namespace GarviNor
                     Address add = pars.recipientList[i];
                     // OLE DB binds parameters by position, not by name, so the Add order below
                     // must follow the field order used in sqlInsertParams.
-                    OleDbCommand cmd = new OleDbCommand(string.Format("Insert into {0} ({1}) values({2})", RecipientListTableName, sqlInsert, sqlInsertParams), connection);
-                    for (int j = 0; j < tableToFill.Columns.Count; j++)
+                    using (OleDbCommand cmd = new OleDbCommand(string.Format("Insert into {0} ({1}) values({2})", RecipientListTableName, sqlInsert, sqlInsertParams), connection))
                     {
-                        string val = string.Empty;
-                        #region searching value for column
-
-                        // A mapped column takes its value from the wizard field. An unmapped
-                        // column is matched by name against the additional field names, and when
-                        // several names match, the last one wins.
-                        ColumnIndex columnIndex = pars.ColumnIndexes.Find(x => x.Index == j);
-                        if (columnIndex != null)
+                        for (int j = 0; j < tableToFill.Columns.Count; j++)
                         {
-                            // An unmapped enum value comes back as the literal "Unknown value" and
-                            // is stored as it is.
-                            val = add.GetWizardSelectedValuex32(columnIndex.Field);
+                            string val = string.Empty;
+                            #region searching value for column
+
+                            // A mapped column takes its value from the wizard field. An unmapped
+                            // column is matched by name against the additional field names, and when
+                            // several names match, the last one wins.
+                            ColumnIndex columnIndex = pars.ColumnIndexes.Find(x => x.Index == j);
+                            if (columnIndex != null)
+                            {
+                                // An unmapped enum value comes back as the literal "Unknown value" and
+                                // is stored as it is.
+                                val = add.GetWizardSelectedValuex32(columnIndex.Field);
+                            }
+                            else
+                            {
+                                val = string.Empty;
+
+                                //if Address1Name check
+                                if (string.CompareOrdinal(tableToFill.Columns[j].ColumnName, pars.additionalFields.Address1Name) == 0)
+                                {
+                                    // Address1Name is filled from Line3, not from TextLine3.
+                                    val = add.Line3;
+                                }
+
+                                if (string.CompareOrdinal(tableToFill.Columns[j].ColumnName, pars.additionalFields.Line1FieldName) == 0)
+                                {
+                                    // Each TextLineN getter rebuilds all seven lines, so one row
+                                    // rebuilds them up to seven times.
+                                    val = add.TextLine1.Value;
+                                }
+                                if (string.CompareOrdinal(tableToFill.Columns[j].ColumnName, pars.additionalFields.Line2FieldName) == 0)
+                                {
+                                    val = add.TextLine2.Value;
+                                }
+                                if (string.CompareOrdinal(tableToFill.Columns[j].ColumnName, pars.additionalFields.Line3FieldName) == 0)
+                                {
+                                    val = add.TextLine3.Value;
+                                }
+                                if (string.CompareOrdinal(tableToFill.Columns[j].ColumnName, pars.additionalFields.Line4FieldName) == 0)
+                                {
+                                    val = add.TextLine4.Value;
+                                }
+                                if (string.CompareOrdinal(tableToFill.Columns[j].ColumnName, pars.additionalFields.Line5FieldName) == 0)
+                                {
+                                    val = add.TextLine5.Value;
+                                }
+                                if (string.CompareOrdinal(tableToFill.Columns[j].ColumnName, pars.additionalFields.Line6FieldName) == 0)
+                                {
+                                    val = add.TextLine6.Value;
+                                }
+                                if (string.CompareOrdinal(tableToFill.Columns[j].ColumnName, pars.additionalFields.Line7FieldName) == 0)
+                                {
+                                    val = add.TextLine7.Value;
+                                }
+                            }
+
+                            #endregion
+                            // A null value is stored as an empty string, so no row gets DBNull. This
+                            // relies on the column count equalling pars.fields.Count.
+                            cmd.Parameters.Add("@" + pars.fields[j].ParamName, OleDbType.VarChar).Value = string.IsNullOrEmpty(val) ? string.Empty : val;
                         }
-                        else
-                        {
-                            val = string.Empty;
-
-                            //if Address1Name check
-                            if (string.CompareOrdinal(tableToFill.Columns[j].ColumnName, pars.additionalFields.Address1Name) == 0)
-                            {
-                                // Address1Name is filled from Line3, not from TextLine3.
-                                val = add.Line3;
-                            }
-
-                            if (string.CompareOrdinal(tableToFill.Columns[j].ColumnName, pars.additionalFields.Line1FieldName) == 0)
-                            {
-                                // Each TextLineN getter rebuilds all seven lines, so one row
-                                // rebuilds them up to seven times.
-                                val = add.TextLine1.Value;
-                            }
-                            if (string.CompareOrdinal(tableToFill.Columns[j].ColumnName, pars.additionalFields.Line2FieldName) == 0)
-                            {
-                                val = add.TextLine2.Value;
-                            }
-                            if (string.CompareOrdinal(tableToFill.Columns[j].ColumnName, pars.additionalFields.Line3FieldName) == 0)
-                            {
-                                val = add.TextLine3.Value;
-                            }
-                            if (string.CompareOrdinal(tableToFill.Columns[j].ColumnName, pars.additionalFields.Line4FieldName) == 0)
-                            {
-                                val = add.TextLine4.Value;
-                            }
-                            if (string.CompareOrdinal(tableToFill.Columns[j].ColumnName, pars.additionalFields.Line5FieldName) == 0)
-                            {
-                                val = add.TextLine5.Value;
-                            }
-                            if (string.CompareOrdinal(tableToFill.Columns[j].ColumnName, pars.additionalFields.Line6FieldName) == 0)
-                            {
-                                val = add.TextLine6.Value;
-                            }
-                            if (string.CompareOrdinal(tableToFill.Columns[j].ColumnName, pars.additionalFields.Line7FieldName) == 0)
-                            {
-                                val = add.TextLine7.Value;
-                            }
-                        }
-
-                        #endregion
-                        // A null value is stored as an empty string, so no row gets DBNull. This
-                        // relies on the column count equalling pars.fields.Count.
-                        cmd.Parameters.Add("@" + pars.fields[j].ParamName, OleDbType.VarChar).Value = string.IsNullOrEmpty(val) ? string.Empty : val;
+                        cmd.ExecuteNonQuery();
                     }
-                    cmd.ExecuteNonQuery();
                 }
             }
             finally
@@ -311,17 +315,22 @@ namespace GarviNor
                 tables.GetType().InvokeMember("Append", BindingFlags.Instance | BindingFlags.Public | BindingFlags.InvokeMethod, null, tables, new Object[] { table });
 
                 step = 13;
-                // These releases run again in the finally block. A second FinalReleaseComObject on
-                // an object already released throws InvalidCastException.
+                // Each object released here is set to null, so the finally block does not release
+                // it a second time.
                 System.Runtime.InteropServices.Marshal.FinalReleaseComObject(table);
+                table = null;
                 step = 14;
                 System.Runtime.InteropServices.Marshal.FinalReleaseComObject(tables);
+                tables = null;
                 step = 15;
                 System.Runtime.InteropServices.Marshal.FinalReleaseComObject(columns);
+                columns = null;
                 step = 16;
                 System.Runtime.InteropServices.Marshal.FinalReleaseComObject(objCon);
+                objCon = null;
                 step = 17;
                 System.Runtime.InteropServices.Marshal.FinalReleaseComObject(catalog);
+                catalog = null;
                 step = 18;
             }
             catch (Exception err)

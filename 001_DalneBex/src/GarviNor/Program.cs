@@ -13,7 +13,8 @@ namespace GarviNor
         static void Main(string[] args)
         {
             // The first argument "fill" fills the database from saved data. Any other argument, or
-            // none, creates an empty database from the config file in the assembly directory.
+            // none, creates an empty database from the config file in the assembly directory. A
+            // failure of either ends the process with exit code 1.
             if (args.Length > 0 && args[0] == "fill")
             {
                 try
@@ -22,6 +23,7 @@ namespace GarviNor
                 }
                 catch (Exception)
                 {
+                    Environment.ExitCode = 1;
                 }
             }
             else
@@ -43,6 +45,7 @@ namespace GarviNor
 
                 catch (Exception)
                 {
+                    Environment.ExitCode = 1;
                 }
             }
         }

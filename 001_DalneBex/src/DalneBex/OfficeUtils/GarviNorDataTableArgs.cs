@@ -27,8 +27,9 @@ namespace DalneBex.OfficeUtils
         }
 
         /// <summary>
-        /// With overwrite true, an existing file is deleted first. The writer is closed in the
-        /// finally block even if serialization throws.
+        /// With overwrite true, an existing file is deleted first; with overwrite false, an existing
+        /// file is kept and the save throws IOException. The writer is closed in the finally block
+        /// even if serialization throws.
         /// </summary>
         internal void SaveToFile(string filePath, bool overwrite)
         {
@@ -41,7 +42,7 @@ namespace DalneBex.OfficeUtils
             }
 
             XmlSerializer xmlSerializer = new XmlSerializer(this.GetType());
-            TextWriter textWriter = new StreamWriter(filePath);
+            TextWriter textWriter = new StreamWriter(new FileStream(filePath, FileMode.CreateNew));
             try
             {
                 xmlSerializer.Serialize(textWriter, this);
