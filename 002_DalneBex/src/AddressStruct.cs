@@ -38,17 +38,17 @@ namespace DalneBex
         {
             get { return _namePrefix; }
             // Assigning null throws here because Length is read on the value.
-            set{ _namePrefix = value; _isEmpty = _namePrefix.Length > 0; }
+            set{ _namePrefix = value; _isEmpty = _namePrefix.Length == 0; }
         }
 
         /// <summary>
         /// Returns four lines: prefix and names, company, street with number and box, postal code
         /// with municipality. It returns an empty string whenever FirstName is empty, even if other
-        /// parts are filled, and throws if FirstName is null.
+        /// parts are filled, and throws if FirstName is null. IsEmpty then tells whether it did.
         /// </summary>
         public string Text()
         {
-            _isEmpty = true;
+            _isEmpty = FirstName.Length == 0;
             if (FirstName.Length == 0)
                 return string.Empty;
             return  NamePrefix + " " + FirstName + " " + LastName + Environment.NewLine

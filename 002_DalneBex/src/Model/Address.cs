@@ -242,7 +242,7 @@ namespace DalneBex.Model
             if (otherDeliveryInformation != null)
             {
                 // Any non-empty delivery service indicator marks the address as a post office box.
-                _poBox = otherDeliveryInformation.DeliveryServiceIndicator;
+                _poBox = otherDeliveryInformation.DeliveryServiceIndicator ?? string.Empty;
                 if (_poBox.Length > 0)
                 {
                     _isPoBox = true;
@@ -593,8 +593,8 @@ namespace DalneBex.Model
         }
 
         /// <summary>
-        /// Used by Clone for contact-style addresses. The postal code and municipality arrive as
-        /// one combined text, and poBox must not be null.
+        /// Builds a contact-style address from the recipient and organisation texts. The postal
+        /// code and municipality arrive as one combined text, and poBox must not be null.
         /// </summary>
         public Address(AddressType type, string unstructuredRecipientName, string unstructuredOrganisationIdentification, string unstructuredPostalCodeMunicipality, string streetName, string hn, string box, string poBox, string countryName, string countryCode)
         {
@@ -684,6 +684,7 @@ namespace DalneBex.Model
             _unstructuredDeliveryPointLocation = string.Empty;
             _unstructuredPostalCodeMunicipality = string.Empty;
             _unstructuredIndividualIdentification = string.Empty;
+            _unstructuredOrganisationIdentification = string.Empty;
 
             _unstructuredLine1 = string.Empty;
             _unstructuredLine2 = string.Empty;
@@ -725,8 +726,9 @@ namespace DalneBex.Model
         }
 
         /// <summary>
-        /// Field-change notices go to the attached view. While skipRaiseEvent is set, for example
-        /// during bulk loading from a contact, none are sent.
+        /// Field-change notices go to the attached view and to the OnAddressFieldChanged
+        /// subscribers. While skipRaiseEvent is set, for example during bulk loading from a
+        /// contact, none are sent.
         /// </summary>
         private void RaiseAddressFieldChanged(AddressField addressField)
         {
@@ -737,6 +739,10 @@ namespace DalneBex.Model
             if (view != null)
             {
                 view.DoAddressFieldChanged(this, addressField);
+            }
+            if (onAddressFieldChanged != null)
+            {
+                onAddressFieldChanged(this, addressField);
             }
         }
 
@@ -1303,11 +1309,11 @@ namespace DalneBex.Model
         /// </summary>
         public override bool Equals(System.Object obj)
         {
-            // Null is rejected with an exception rather than returning false. An object that is
-            // not an Address fails on the cast below.
+            // Null is not equal to any address. An object that is not an Address fails on the cast
+            // below.
             if (obj == null)
             {
-                throw new ArgumentNullException("obj");
+                return false;
             }
             switch (AddressType)
             {
@@ -1522,8 +1528,8 @@ namespace DalneBex.Model
         }
 
         /// <summary>
-        /// Joins the non-blank lines, adding a line break only when the next line is not empty.
-        /// Lines of spaces only are left out of the text.
+        /// Joins the non-blank lines with line breaks. Lines of spaces only are left out of the
+        /// text.
         /// </summary>
         [XmlIgnore]
         public string Unstructured
@@ -1533,31 +1539,31 @@ namespace DalneBex.Model
                 string result = string.Empty;
                 if (UnstructuredLine1.Trim().Length > 0)
                 {
-                    result += UnstructuredLine1 + (string.IsNullOrEmpty(UnstructuredLine2) ? string.Empty : Environment.NewLine);
+                    result += UnstructuredLine1;
                 }
                 if (UnstructuredLine2.Trim().Length > 0)
                 {
-                    result += UnstructuredLine2 + (string.IsNullOrEmpty(UnstructuredLine3) ? string.Empty : Environment.NewLine);
+                    result += (result.Length > 0 ? Environment.NewLine : string.Empty) + UnstructuredLine2;
                 }
                 if (UnstructuredLine3.Trim().Length > 0)
                 {
-                    result += UnstructuredLine3 + (string.IsNullOrEmpty(UnstructuredLine4) ? string.Empty : Environment.NewLine);
+                    result += (result.Length > 0 ? Environment.NewLine : string.Empty) + UnstructuredLine3;
                 }
                 if (UnstructuredLine4.Trim().Length > 0)
                 {
-                    result += UnstructuredLine4 + (string.IsNullOrEmpty(UnstructuredLine5) ? string.Empty : Environment.NewLine);
+                    result += (result.Length > 0 ? Environment.NewLine : string.Empty) + UnstructuredLine4;
                 }
                 if (UnstructuredLine5.Trim().Length > 0)
                 {
-                    result += UnstructuredLine5 + (string.IsNullOrEmpty(UnstructuredLine6) ? string.Empty : Environment.NewLine);
+                    result += (result.Length > 0 ? Environment.NewLine : string.Empty) + UnstructuredLine5;
                 }
                 if (UnstructuredLine6.Trim().Length > 0)
                 {
-                    result += UnstructuredLine6 + (string.IsNullOrEmpty(UnstructuredLine7) ? string.Empty : Environment.NewLine);
+                    result += (result.Length > 0 ? Environment.NewLine : string.Empty) + UnstructuredLine6;
                 }
                 if (UnstructuredLine7.Trim().Length > 0)
                 {
-                    result += UnstructuredLine7;
+                    result += (result.Length > 0 ? Environment.NewLine : string.Empty) + UnstructuredLine7;
                 }
                 return result;
             }
@@ -2110,8 +2116,12 @@ namespace DalneBex.Model
                 case AddressType.Unstructured:
                     return new Address(Text());
                 case AddressType.UnstructuredOutlookContact:
-                    return new Address(AddressType.UnstructuredOutlookContact, UnstructuredIndividualIdentification, UnstructuredOrganisationIdentification, UnstructuredPostalCodeMunicipality,
-                        StreetName, Hn, Box, PoBox, CountryName, CountryCode);
+                    return new Address(Greeting, FirstName, LastName, CompanyName, UnstructuredDeliveryPointLocation, PoBox, PostalCode, Municipality, CountryName, CountryCode)
+                    {
+                        UnstructuredIndividualIdentification = UnstructuredIndividualIdentification,
+                        UnstructuredOrganisationIdentification = UnstructuredOrganisationIdentification,
+                        UnstructuredPostalCodeMunicipality = UnstructuredPostalCodeMunicipality
+                    };
             }
             // Reached only for a type value that none of the cases handle.
             throw new Exception();//unknown address type
@@ -2150,11 +2160,10 @@ namespace DalneBex.Model
                 if (this.FormattedAddress != null && this.FormattedAddress.Text().Length > 0)
                 {
                     int index = 0;
-                    for (int i = 0; i < this.FormattedAddress.Lines.Count; i++)
+                    for (int i = 0; i < this.FormattedAddress.Lines.Count && index < values.Length; i++)
                     {
-                        // There are only seven slots. More than seven non-empty formatted lines
-                        // would go past the array and throw, and the rethrow below adds context to
-                        // that error.
+                        // There are only seven slots, so non-empty formatted lines past the
+                        // seventh are left out.
                         if (string.IsNullOrEmpty(this.FormattedAddress.Lines[i])) continue;
                         values[index].Value = Convert.ToString(this.FormattedAddress.Lines[i]);
                         index++;

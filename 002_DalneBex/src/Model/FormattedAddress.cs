@@ -69,8 +69,7 @@ namespace DalneBex.Model
         }
 
         /// <summary>
-        /// Joins the non-blank lines with line breaks. A break is added only when the next line is
-        /// non-empty, so a blank last line leaves no trailing break.
+        /// Joins the non-blank lines with line breaks, so blank lines leave no break of their own.
         /// </summary>
         public string Text()
         {
@@ -79,10 +78,8 @@ namespace DalneBex.Model
             {
                 if (this.Lines[i].Trim().Length > 0)
                 {
-                    // Looks ahead one line. For lines "A", "B", "" the result is "A\r\nB" on
-                    // Windows.
-                    string str2 = (i + 1) < this.Lines.Count ? this.Lines[i + 1] : string.Empty;
-                    str = str + this.Lines[i] + (string.IsNullOrEmpty(str2) ? string.Empty : Environment.NewLine);
+                    // For lines "A", "", "B" the result is "A\r\nB" on Windows.
+                    str = str + (str.Length > 0 ? Environment.NewLine : string.Empty) + this.Lines[i];
                 }
             }
 

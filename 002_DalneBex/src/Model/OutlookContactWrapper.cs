@@ -86,12 +86,12 @@ namespace DalneBex.Model
 
             if (exchangeUser == null) throw new ArgumentNullException("exchangeUser");
 
-            FirstName = Convert.ToString(exchangeUser.GetType().InvokeMember("FirstName", System.Reflection.BindingFlags.InvokeMethod, null, exchangeUser, new object[0]));
-            LastName = Convert.ToString(exchangeUser.GetType().InvokeMember("LastName", System.Reflection.BindingFlags.InvokeMethod, null, exchangeUser, new object[0]));
-            Company = Convert.ToString(exchangeUser.GetType().InvokeMember("CompanyName", System.Reflection.BindingFlags.InvokeMethod, null, exchangeUser, new object[0]));
-            Street = Convert.ToString(exchangeUser.GetType().InvokeMember("StreetAddress", System.Reflection.BindingFlags.InvokeMethod, null, exchangeUser, new object[0]));
-            PostalCode = Convert.ToString(exchangeUser.GetType().InvokeMember("PostalCode", System.Reflection.BindingFlags.InvokeMethod, null, exchangeUser, new object[0]));
-            AddressCity = Convert.ToString(exchangeUser.GetType().InvokeMember("City", System.Reflection.BindingFlags.InvokeMethod, null, exchangeUser, new object[0]));
+            FirstName = Convert.ToString(exchangeUser.GetType().InvokeMember("FirstName", System.Reflection.BindingFlags.GetProperty, null, exchangeUser, new object[0]));
+            LastName = Convert.ToString(exchangeUser.GetType().InvokeMember("LastName", System.Reflection.BindingFlags.GetProperty, null, exchangeUser, new object[0]));
+            Company = Convert.ToString(exchangeUser.GetType().InvokeMember("CompanyName", System.Reflection.BindingFlags.GetProperty, null, exchangeUser, new object[0]));
+            Street = Convert.ToString(exchangeUser.GetType().InvokeMember("StreetAddress", System.Reflection.BindingFlags.GetProperty, null, exchangeUser, new object[0]));
+            PostalCode = Convert.ToString(exchangeUser.GetType().InvokeMember("PostalCode", System.Reflection.BindingFlags.GetProperty, null, exchangeUser, new object[0]));
+            AddressCity = Convert.ToString(exchangeUser.GetType().InvokeMember("City", System.Reflection.BindingFlags.GetProperty, null, exchangeUser, new object[0]));
             AddressCountry = string.Empty;
         }
 

@@ -83,9 +83,8 @@ namespace DalneBex.Model
         }
 
         /// <summary>
-        /// Skips lines that are blank after trimming. A newline follows a line only when the next
-        /// raw line is not null or empty, so the output never ends with one. For example,
-        /// ["A","","B"] gives "A" then "B", with no newline between them.
+        /// Joins the lines that are not blank after trimming with newlines, so the output never
+        /// ends with one. For example, ["A","","B"] gives "A", a newline and "B".
         /// </summary>
         public string Text()
         {
@@ -94,8 +93,7 @@ namespace DalneBex.Model
             {
                 if (Lines[i].Trim().Length > 0)
                 {
-                    string val_next = i + 1 < Lines.Count ? Lines[i + 1] : string.Empty;
-                    ret += Lines[i] + (string.IsNullOrEmpty(val_next) ? string.Empty : Environment.NewLine);
+                    ret += (ret.Length > 0 ? Environment.NewLine : string.Empty) + Lines[i];
                 }
             }
             return ret;
@@ -181,16 +179,16 @@ namespace DalneBex.Model
         }
 
         /// <summary>
-        /// Throws on null instead of returning false. Casts obj to Address without a check, so any
-        /// other type throws InvalidCastException. Only the fields for the current AddressType are
-        /// compared, ignoring case.
+        /// Returns false for null. Casts obj to Address without a check, so any other type throws
+        /// InvalidCastException. Only the fields for the current AddressType are compared, ignoring
+        /// case.
         /// </summary>
         public override bool Equals(object obj)
         {
             //in Structured case, we don't take in account:
             //_recipientName, _greeting, _firstName, _lastName, _companyName
             if (obj == null)
-                throw new ArgumentNullException("obj");
+                return false;
 
             switch (AddressType)
             {
@@ -579,7 +577,7 @@ namespace DalneBex.Model
         /// <summary>
         /// Packs the non-empty lines into TextLine1..7, with no gaps. It uses FormattedAddress when
         /// that has visible text, and Line1..7 otherwise. For example, lines ["A","","B"] give
-        /// TextLine1 "A", TextLine2 "B" and the rest empty.
+        /// TextLine1 "A", TextLine2 "B" and the rest empty. Lines past the seventh are left out.
         /// </summary>
         private void UpdateTextLines()
         {
@@ -602,13 +600,11 @@ namespace DalneBex.Model
                 if (FormattedAddress != null && FormattedAddress.Text().Length > 0)
                 {
                     int index = 0;
-                    for (int i = 0; i < FormattedAddress.Lines.Count; i++)
+                    for (int i = 0; i < FormattedAddress.Lines.Count && index < stringValueToFill.Length; i++)
                     {
                         if (!string.IsNullOrEmpty(FormattedAddress.Lines[i]))
                         {
-                            // More than seven non-empty formatted lines push index past 6 and
-                            // throw IndexOutOfRangeException. A line made only of spaces still
-                            // takes a slot.
+                            // A line made only of spaces still takes a slot.
                             stringValueToFill[index].Value = Convert.ToString(FormattedAddress.Lines[i]);
                             index++;
                         }
