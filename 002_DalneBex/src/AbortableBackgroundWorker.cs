@@ -26,17 +26,24 @@ namespace DalneBex
                 // Without ResetAbort the abort would be rethrown at the end of the catch.
                 Thread.ResetAbort(); //Prevents ThreadAbortException propagation
             }
+            finally
+            {
+                // The pool thread goes on to other work: an Abort from now on must not reach it.
+                _workerThread = null;
+            }
         }
 
         /// <summary>
-        /// Works only while DoWork is running; clearing the reference makes a repeat call do
-        /// nothing.
+        /// Works only while DoWork is running: the reference is cleared when the work ends, and by
+        /// the first call, so a later call does nothing.
         /// </summary>
         public void Abort()
         {
-            if (_workerThread != null)
+            // Read once: the work may end, and clear the field, between the check and the call.
+            Thread workerThread = _workerThread;
+            if (workerThread != null)
             {
-                _workerThread.Abort();
+                workerThread.Abort();
                 _workerThread = null;
             }
         }

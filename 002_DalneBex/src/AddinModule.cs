@@ -207,6 +207,7 @@ namespace DalneBex
                 f.ShowDialog();
                 if (f.UpdateOnClose != null)
                     Updater.Update(f.UpdateOnClose);
+                f.Dispose();
             }
             catch (Exception ex)
             {
@@ -254,6 +255,7 @@ namespace DalneBex
                 f.ShowDialog();
                 if (f.UpdateOnClose != null)
                     Updater.Update(f.UpdateOnClose);
+                f.Dispose();
             }
             catch (Exception ex)
             {
@@ -344,13 +346,16 @@ namespace DalneBex
                                             Updater.UpdateInProgress = true;
                                             LaunchMSIUpdates(updateUrl, DalneBex.WebService.WSGateway11.GetProxy(AddinModel.Instance.Settings.ProxySettings.Type, "http://www.post-service.example/"));
                                         }
-                                        catch (Exception)
-                                        {
-                                        }
                                         finally
                                         {
                                             Updater.UpdateInProgress = false;
                                         }
+                                    };
+                                    // A launch that failed is shown once the worker is done, back on this thread.
+                                    wk.RunWorkerCompleted += (s, e) =>
+                                    {
+                                        if (e.Error != null)
+                                            Dialog.ExceptionForm.ShowExceptionError(e.Error);
                                     };
                                     wk.RunWorkerAsync();
                                 }
@@ -1114,6 +1119,14 @@ namespace DalneBex
                 Trace.WriteLine("@@@ adxWordEvents_WindowActivate sydatiaMailings.Visible = true;");
                 sydatiaMailings.Visible = true;
                 skipStartupComplete = false;
+                try
+                {
+                    DoStartupComplete();
+                }
+                catch (Exception ex)
+                {
+                    Dialog.ExceptionForm.ShowExceptionError(ex);
+                }
             }
         }
 

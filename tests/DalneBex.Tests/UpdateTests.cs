@@ -1,8 +1,10 @@
 using System;
 using System.Configuration;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using AddinExpress.MSO;
+using DalneBex.AutoUpdate;
 using DalneBex.Dialog.CustomControls;
 using DalneBex.Settings;
 using DalneBex.Tests.Helpers;
@@ -32,7 +34,10 @@ namespace DalneBex.Tests
 
         public void Dispose()
         {
-            Directory.Delete(location, true);
+            if (Directory.Exists(location))
+            {
+                Directory.Delete(location, true);
+            }
         }
 
         [Fact]
@@ -96,6 +101,65 @@ namespace DalneBex.Tests
         private static int Run(Func<Form, string> answer, params string[] names)
         {
             return RunWordHost(new WordApplication(), answer, names);
+        }
+
+        [Fact]
+        public void AnInstallerOfferedOverPlainHttpIsNotDownloaded()
+        {
+            UpdateInfo info = new UpdateInfo(new Version(installed.Major + 1, 0).ToString(), "http://127.0.0.1:9/");
+            Updater.Update(info);
+            Assert.False(Updater.UpdateInProgress);
+            Assert.Null(info.ProgressDialog);
+        }
+
+        /// <summary>
+        /// The update's launch runs on an AbortableBackgroundWorker; once its work has ended, an
+        /// Abort must not reach the pool thread's next work.
+        /// </summary>
+        [Fact]
+        public void AnAbortAfterTheWorkEndedLeavesThePoolThreadsNextWorkAlone()
+        {
+            Thread worked = null;
+            ManualResetEvent done = new ManualResetEvent(false);
+            AbortableBackgroundWorker worker = new AbortableBackgroundWorker();
+            worker.DoWork += (s, e) => worked = Thread.CurrentThread;
+            worker.RunWorkerCompleted += (s, e) => done.Set();
+            worker.RunWorkerAsync();
+            Assert.True(done.WaitOne(10000));
+
+            bool aborted = false;
+            ManualResetEvent started = new ManualResetEvent(false);
+            ManualResetEvent ended = new ManualResetEvent(false);
+            DateTime end = DateTime.Now.AddSeconds(10);
+            WaitCallback next = null;
+            next = state =>
+            {
+                if (Thread.CurrentThread != worked)
+                {
+                    // Queued again until the pool gives it the thread that did the work.
+                    if (DateTime.Now < end)
+                    {
+                        ThreadPool.QueueUserWorkItem(next);
+                    }
+                    return;
+                }
+                try
+                {
+                    started.Set();
+                    Thread.Sleep(500);
+                }
+                catch (ThreadAbortException)
+                {
+                    aborted = true;
+                    Thread.ResetAbort();
+                }
+                ended.Set();
+            };
+            ThreadPool.QueueUserWorkItem(next);
+            Assert.True(started.WaitOne(10000));
+            worker.Abort();
+            Assert.True(ended.WaitOne(10000));
+            Assert.False(aborted);
         }
     }
 }

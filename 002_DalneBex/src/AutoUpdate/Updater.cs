@@ -29,7 +29,7 @@ namespace DalneBex.AutoUpdate
     }
     public static class Updater
     {
-        static string updatesUrl = "http://downloads.example/files/deployment/";
+        static string updatesUrl = "https://downloads.example/files/deployment/";
         static string infoFileName = "version_info.xml";
         static string msiFileName = "dalneBexSetup.msi";
         static WebClient webClient = null;
@@ -184,6 +184,7 @@ namespace DalneBex.AutoUpdate
             catch (Exception ex)
             {
                 Log.Add("  onDownloadFileCompleted exception = " + ex.Message);
+                return;
             }
             finally{
                 Log.Add("Updater.onDownloadFileCompleted end");
@@ -249,7 +250,7 @@ namespace DalneBex.AutoUpdate
                 }
                 Log.Add("  getResponseRawString response.GetResponseStream");
                 System.IO.Stream Answer = response.GetResponseStream();
-                System.IO.StreamReader _Answer = new StreamReader(Answer, Encoding.GetEncoding(response.CharacterSet));
+                System.IO.StreamReader _Answer = new StreamReader(Answer, string.IsNullOrEmpty(response.CharacterSet) ? Encoding.UTF8 : Encoding.GetEncoding(response.CharacterSet));
                 responseResult = _Answer.ReadToEnd();
                 _Answer.Close();
                 Answer.Flush();
@@ -277,24 +278,29 @@ namespace DalneBex.AutoUpdate
                 request.UseDefaultCredentials = true;
                 request.Proxy = WSGateway11.GetProxy(AddinModel.Instance.Settings.ProxySettings.Type, infoFileUrl);
                 request.ContentLength = 0;
-                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-                if (response.StatusCode != HttpStatusCode.OK)
+                using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
                 {
-                    Log.Add("  PostRequestForUpdateInfo response.StatusCode != HttpStatusCode.OK");
-                    Log.Add("  PostRequestForUpdateInfo StatusDescription = " + response.StatusDescription);
-                    return null;
+                    if (response.StatusCode != HttpStatusCode.OK)
+                    {
+                        Log.Add("  PostRequestForUpdateInfo response.StatusCode != HttpStatusCode.OK");
+                        Log.Add("  PostRequestForUpdateInfo StatusDescription = " + response.StatusDescription);
+                        return null;
+                    }
+                    return getResponseRawString(response);
                 }
-                return getResponseRawString(response);
             }
             catch (WebException webEx)
             {
                 Log.Add("  PostRequestForUpdateInfo webException = " + webEx.Message);
-                if ((webEx.Response != null) && (webEx.Response is HttpWebResponse))
+                using (webEx.Response)
                 {
-                    if ((webEx.Response as HttpWebResponse).StatusCode == HttpStatusCode.ProxyAuthenticationRequired) { 
-                        Log.Add(" PostRequestForUpdateInfo Response.StatusCode == HttpStatusCode.ProxyAuthenticationRequired");
-                        if (WSGateway11.ShowAuthentificationDialog(request.Proxy.GetProxy((webEx.Response as HttpWebResponse).ResponseUri).ToString())) {
-                            return PostRequestForUpdateInfo();
+                    if ((webEx.Response != null) && (webEx.Response is HttpWebResponse))
+                    {
+                        if ((webEx.Response as HttpWebResponse).StatusCode == HttpStatusCode.ProxyAuthenticationRequired) { 
+                            Log.Add(" PostRequestForUpdateInfo Response.StatusCode == HttpStatusCode.ProxyAuthenticationRequired");
+                            if (WSGateway11.ShowAuthentificationDialog(request.Proxy.GetProxy((webEx.Response as HttpWebResponse).ResponseUri).ToString())) {
+                                return PostRequestForUpdateInfo();
+                            }
                         }
                     }
                 }
@@ -357,6 +363,12 @@ namespace DalneBex.AutoUpdate
             {
                 if (UpdateInProgress) { return; }
                 string msiUrl = GetMsiUrl(info);
+                // The installer runs as the user, so it is fetched only where https authenticates its server.
+                if (new Uri(msiUrl).Scheme != Uri.UriSchemeHttps)
+                {
+                    Log.Add("  Update refused, the url is not https = " + msiUrl);
+                    return;
+                }
                 string msiFilePath = GetMsiPath(info);
                 info.MsiPath = msiFilePath;
 
@@ -386,7 +398,7 @@ namespace DalneBex.AutoUpdate
                 Log.Add("  Update create webClient");
                 webClient = new WebClient();                
                 webClient.CachePolicy = new System.Net.Cache.HttpRequestCachePolicy(System.Net.Cache.HttpRequestCacheLevel.NoCacheNoStore);
-                webClient.Proxy = WSGateway11.GetProxy(AddinModel.Instance.Settings.ProxySettings.Type, infoFileUrl);
+                webClient.Proxy = WSGateway11.GetProxy(AddinModel.Instance.Settings.ProxySettings.Type, msiUrl);
                 webClient.DownloadProgressChanged += new DownloadProgressChangedEventHandler(onDownloadProgressChanged);
                 webClient.DownloadFileCompleted += new AsyncCompletedEventHandler(onDownloadFileCompleted);
                 Log.Add("  Update start download async");

@@ -262,13 +262,18 @@ namespace DalneBex.Options
             // An empty or null result means "no update". That also covers a native check that
             // threw, or an installation that is not network-deployed or updatable, because Result
             // then stays unset.
-            if (e.Result == null || String.IsNullOrEmpty(e.Result.ToString()))
+            // A page whose dialog was closed, and so disposed, before the check came back shows
+            // nothing.
+            if (!this.IsDisposed)
             {
-                this.UpdateStatus = AboutUpdateStatuses.Installed;
-            }
-            else
-            {
-                this.UpdateStatus = AboutUpdateStatuses.Available;
+                if (e.Result == null || String.IsNullOrEmpty(e.Result.ToString()))
+                {
+                    this.UpdateStatus = AboutUpdateStatuses.Installed;
+                }
+                else
+                {
+                    this.UpdateStatus = AboutUpdateStatuses.Available;
+                }
             }
             
             // Each check gets its own worker, which is released once its result has been shown.
@@ -340,23 +345,24 @@ namespace DalneBex.Options
                         {
                             try
                             {
-                                try
-                                {
-                                    // The flag stays set for the whole launch. The finally clears
-                                    // it even when the launch throws, so OnShown in a later dialog
-                                    // does not stay stuck on ReadyOrInProgress.
-                                    Updater.UpdateInProgress = true;
-                                    AddinModule.CurrentInstance.LaunchMSIUpdates(updateUrl,
-                                        WSGateway11.GetProxy(AddinModel.Instance.Settings.ProxySettings.Type, "http://www.sydatia.be/"));
-                                }
-                                catch (Exception)
-                                {
-
-                                }
+                                // The flag stays set for the whole launch. The finally clears
+                                // it even when the launch throws, so OnShown in a later dialog
+                                // does not stay stuck on ReadyOrInProgress.
+                                Updater.UpdateInProgress = true;
+                                AddinModule.CurrentInstance.LaunchMSIUpdates(updateUrl,
+                                    WSGateway11.GetProxy(AddinModel.Instance.Settings.ProxySettings.Type, "http://www.sydatia.be/"));
                             }
                             finally
                             {
                                 Updater.UpdateInProgress = false;
+                            }
+                        };
+                        // A launch that failed is shown once the worker is done, back on this thread.
+                        worker.RunWorkerCompleted += (object s, RunWorkerCompletedEventArgs workerE) =>
+                        {
+                            if (workerE.Error != null)
+                            {
+                                ExceptionForm.ShowExceptionError(workerE.Error);
                             }
                         };
                         // The dialog closes right after the worker starts. It does not wait for
@@ -390,9 +396,9 @@ namespace DalneBex.Options
                 UpdateInfo info = Updater.CheckForUpdates();
                 if (info != null)
                 {
-                    (this.ParentForm as OptionsFormNew).UpdateOnClose = info;
-                    if (this.ParentForm != null)
+                    if (this.ParentForm is OptionsFormNew)
                     {
+                        (this.ParentForm as OptionsFormNew).UpdateOnClose = info;
                         this.ParentForm.DialogResult = DialogResult.OK;
                         this.ParentForm.Close();
                     }
