@@ -346,16 +346,14 @@ namespace DalneBex
                                             Updater.UpdateInProgress = true;
                                             LaunchMSIUpdates(updateUrl, DalneBex.WebService.WSGateway11.GetProxy(AddinModel.Instance.Settings.ProxySettings.Type, "http://www.post-service.example/"));
                                         }
+                                        catch (Exception ex)
+                                        {
+                                            Dialog.ExceptionForm.ShowExceptionError(ex);
+                                        }
                                         finally
                                         {
                                             Updater.UpdateInProgress = false;
                                         }
-                                    };
-                                    // A launch that failed is shown once the worker is done, back on this thread.
-                                    wk.RunWorkerCompleted += (s, e) =>
-                                    {
-                                        if (e.Error != null)
-                                            Dialog.ExceptionForm.ShowExceptionError(e.Error);
                                     };
                                     wk.RunWorkerAsync();
                                 }

@@ -144,8 +144,9 @@ namespace DalneBex.Dialog
                         AddinModule.CurrentInstance.LaunchMSIUpdates(url,
                             WSGateway11.GetProxy(AddinModel.Instance.Settings.ProxySettings.Type, "http://www.post-service.example/"));
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        ExceptionForm.ShowExceptionError(ex);
                     }
                     finally
                     {

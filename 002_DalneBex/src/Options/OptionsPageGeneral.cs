@@ -345,24 +345,23 @@ namespace DalneBex.Options
                         {
                             try
                             {
-                                // The flag stays set for the whole launch. The finally clears
-                                // it even when the launch throws, so OnShown in a later dialog
-                                // does not stay stuck on ReadyOrInProgress.
-                                Updater.UpdateInProgress = true;
-                                AddinModule.CurrentInstance.LaunchMSIUpdates(updateUrl,
-                                    WSGateway11.GetProxy(AddinModel.Instance.Settings.ProxySettings.Type, "http://www.sydatia.be/"));
+                                try
+                                {
+                                    // The flag stays set for the whole launch. The finally clears
+                                    // it even when the launch throws, so OnShown in a later dialog
+                                    // does not stay stuck on ReadyOrInProgress.
+                                    Updater.UpdateInProgress = true;
+                                    AddinModule.CurrentInstance.LaunchMSIUpdates(updateUrl,
+                                        WSGateway11.GetProxy(AddinModel.Instance.Settings.ProxySettings.Type, "http://www.sydatia.be/"));
+                                }
+                                catch (Exception ex)
+                                {
+                                    ExceptionForm.ShowExceptionError(ex);
+                                }
                             }
                             finally
                             {
                                 Updater.UpdateInProgress = false;
-                            }
-                        };
-                        // A launch that failed is shown once the worker is done, back on this thread.
-                        worker.RunWorkerCompleted += (object s, RunWorkerCompletedEventArgs workerE) =>
-                        {
-                            if (workerE.Error != null)
-                            {
-                                ExceptionForm.ShowExceptionError(workerE.Error);
                             }
                         };
                         // The dialog closes right after the worker starts. It does not wait for
