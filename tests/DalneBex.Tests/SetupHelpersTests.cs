@@ -83,5 +83,32 @@ namespace DalneBex.Tests
                 Desktop.Stop(winword);
             }
         }
+
+        [Fact]
+        public void WordUtilsCloseGoesOnWhenWordIsClosedWhileTheFifthWarningIsShown()
+        {
+            Exception thrown;
+            int warnings = 0;
+            Process winword = Desktop.StartWinword();
+            try
+            {
+                Assert.Equal(5, Desktop.RunAnswering(() => RunWordUtils("close"), form =>
+                {
+                    if (++warnings == 5)
+                    {
+                        Desktop.Stop(winword);
+                    }
+                    return "buttonOK";
+                }, out thrown));
+                Assert.Null(thrown);
+            }
+            finally
+            {
+                if (!winword.HasExited)
+                {
+                    Desktop.Stop(winword);
+                }
+            }
+        }
     }
 }

@@ -113,8 +113,8 @@ namespace WordUtils {
 		    }
 
 		        /// <summary>
-		        /// Returns true when no "winword" process exists, false after five warnings while
-		        /// Word is still running. An unexpected exception is traced and also yields true,
+		        /// Returns true when no "winword" process exists, false when Word still runs
+		        /// after the fifth warning. An unexpected exception is traced and also yields true,
 		        /// so setup goes on.
 		        /// </summary>
 		        private static bool waitWhileWordClosed() {
@@ -141,7 +141,8 @@ namespace WordUtils {
                                             );
 		                                Trace.WriteLine("@@@ sydatia.waitWhileWordClosed: " + result.ToString());
 		                            } while (i < 5);
-		                            return false;
+		                            // Word may have been closed while the fifth warning was shown.
+		                            return System.Diagnostics.Process.GetProcessesByName("winword").Length <= 0;
 		                        }
 		                        catch (Exception e) {
 		                            Trace.WriteLine("@@@ sydatia.waitWhileWordClosed : " + e.Message);
@@ -156,15 +157,13 @@ namespace WordUtils {
                     private static string getLocalizedMessageError() {
                         System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
                         Trace.WriteLine("culture.LCID = " + culture.LCID.ToString());
-                        // Only the exact locale 1043 gets this text; other Dutch locales fall
-                        // through to later branches.
-                        if (culture.LCID == 1043) {
+                        if (culture.LCID == 1043 || (culture.Parent != null && culture.Parent.LCID == 0x13)) {
                             //Dutch
                             return "Microsoft Word is not steeds actief op uw machine.\n\n" +
                                 "Gelieve  Microsoft Word af te sluiten zodat de installation kan uitgevoerd worden.";
-                        } else if (culture.LCID == 1031 || (culture.Parent != null && culture.Parent.LCID == 0x13)) {
-                            // Locale 1031 and cultures whose parent LCID is 0x13 receive the
-                            // English text here, the same as the default branch.
+                        } else if (culture.LCID == 1031) {
+                            // German (1031) receives the English text here, the same as the
+                            // default branch.
                             return "Microsoft Word is currently running on your machine.\n\n" +
                                     "Please close Word to complete the installation process."; ;
                         } else if (culture.LCID == 1036 || (culture.Parent != null && culture.Parent.LCID == 0x0c)) {

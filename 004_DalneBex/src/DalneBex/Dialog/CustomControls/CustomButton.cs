@@ -287,12 +287,11 @@ namespace DalneBex.Dialog.CustomControls {
             }
 
             if (Focused) {
-                // Inset by 2 pixels from the clip rectangle; with a partial repaint the focus
-                // frame follows the invalidated area rather than the whole button.
-                ControlPaint.DrawFocusRectangle(e.Graphics, new Rectangle(e.ClipRectangle.X + 2,
-                                                                          e.ClipRectangle.Y + 2,
-                                                                          e.ClipRectangle.Width - 4,
-                                                                          e.ClipRectangle.Height - 4));
+                // Inset by 2 pixels from the button's edges, whatever part of it is repainted.
+                ControlPaint.DrawFocusRectangle(e.Graphics, new Rectangle(rec.X + 2,
+                                                                          rec.Y + 2,
+                                                                          rec.Width - 4,
+                                                                          rec.Height - 4));
             }
 
 
