@@ -1,6 +1,11 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Text;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using AddinExpress.MSO;
 using DalneBex.Dialog;
@@ -215,6 +220,75 @@ namespace DalneBex.Tests
         private static ADXRibbonButton Button(string name)
         {
             return (ADXRibbonButton)AddinModule.CurrentInstance.FindControl(name);
+        }
+
+        [Fact]
+        public void ValidateThroughADetectedProxyThatAsksForALoginUsesTheLoginTheUserEnters()
+        {
+            // The detected proxy answers 407 until a request brings the user's login, then passes it on to the service.
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            HttpListener proxy = new HttpListener();
+            proxy.Prefixes.Add("http://*:" + port + "/");
+            proxy.Start();
+            string login = "Basic " + Convert.ToBase64String(Encoding.ASCII.GetBytes("paul:secret"));
+            Task.Run(() =>
+            {
+                while (true)
+                {
+                    HttpListenerContext context = proxy.GetContext();
+                    if (context.Request.Headers["Proxy-Authorization"] != login)
+                    {
+                        context.Response.StatusCode = 407;
+                        context.Response.AddHeader("Proxy-Authenticate", "Basic realm=\"proxy\"");
+                    }
+                    else
+                    {
+                        using (WebClient service = new WebClient())
+                        using (MemoryStream request = new MemoryStream())
+                        {
+                            context.Request.InputStream.CopyTo(request);
+                            service.Headers["Content-Type"] = context.Request.ContentType;
+                            byte[] reply = service.UploadData(AddressServiceHost.Url, request.ToArray());
+                            context.Response.ContentType = service.ResponseHeaders["Content-Type"];
+                            context.Response.OutputStream.Write(reply, 0, reply.Length);
+                        }
+                    }
+                    context.Response.Close();
+                }
+            });
+            IWebProxy detected = WebRequest.DefaultWebProxy;
+            ProxySettings settings = AddinModel.Instance.Settings.ProxySettings;
+            ProxySettingsType type = settings.Type;
+            DalneBex.Properties.Settings.Default["DalneBex_sydatiaWebservicesv11_ExternalMailingAddressProofingCS_v1_1"] = AddressServiceHost.Url.Replace("127.0.0.1", "address-service.test");
+            try
+            {
+                WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + port);
+                settings.Type = ProxySettingsType.AutoDetectProxy;
+                int logins = 0;
+                Run(Word("Rue de la Loi 16\r1000 Bruxelles"), form =>
+                {
+                    if (form is LoginForm)
+                    {
+                        Assert.Equal(1, ++logins);
+                        Find(form, "textBoxUserName").Text = "paul";
+                        Find(form, "textBoxPassword").Text = "secret";
+                        return "buttonOK";
+                    }
+                    return Validated(form);
+                }, "rbValidate");
+                Assert.Contains("1000 Bruxelles", validated);
+            }
+            finally
+            {
+                proxy.Stop();
+                WebRequest.DefaultWebProxy = detected;
+                settings.Type = type;
+                settings.AutoDetectUserName = settings.AutoDetectPassword = string.Empty;
+                DalneBex.Properties.Settings.Default["DalneBex_sydatiaWebservicesv11_ExternalMailingAddressProofingCS_v1_1"] = AddressServiceHost.Url;
+            }
         }
     }
 }

@@ -61,11 +61,14 @@ namespace DalneBex.WebService
                 {
                     return PublicIP;
                 }
-                WebClient wc = new WebClient();
-                wc.Proxy = WSGateway11.GetProxy(AddinModel.Instance.Settings.ProxySettings.Type, "http://checkip.dyndns.org/");
-                PublicIP = wc.DownloadString("http://checkip.dyndns.org/");
+                string page;
+                using (WebClient wc = new WebClient())
+                {
+                    wc.Proxy = WSGateway11.GetProxy(AddinModel.Instance.Settings.ProxySettings.Type, "http://checkip.dyndns.org/");
+                    page = wc.DownloadString("http://checkip.dyndns.org/");
+                }
                 Regex ipAddress = new Regex(@"\d{1,3}\.\d{1,3}\.\d{1,3}\.\d{1,3}");
-                PublicIP = ipAddress.Matches(PublicIP)[0].ToString();
+                PublicIP = ipAddress.Matches(page)[0].ToString();
                 Trace.WriteLine("PublicIP = " + PublicIP);
                 return PublicIP;
             }
@@ -141,7 +144,14 @@ namespace DalneBex.WebService
                     {
                         IWebProxy proxy = null;
                         proxy = new WebProxy(uri);
-                        proxy.Credentials = System.Net.CredentialCache.DefaultCredentials;
+                        if (!string.IsNullOrEmpty(AddinModel.Instance.Settings.ProxySettings.AutoDetectUserName))
+                        {
+                            proxy.Credentials = new NetworkCredential(Utils.Decrypt(AddinModel.Instance.Settings.ProxySettings.AutoDetectUserName), Utils.Decrypt(AddinModel.Instance.Settings.ProxySettings.AutoDetectPassword));
+                        }
+                        else
+                        {
+                            proxy.Credentials = System.Net.CredentialCache.DefaultCredentials;
+                        }
                         return proxy;
                     }
                 }
@@ -185,6 +195,7 @@ namespace DalneBex.WebService
             DialogResult res = frmLogin.ShowDialog();
             if (res == DialogResult.Cancel)
             {
+                frmLogin.Dispose();
                 return false;
             }
             if (AddinModel.Instance.Settings.ProxySettings.Type == ProxySettingsType.AutoDetectProxy || AddinModel.Instance.Settings.ProxySettings.Type == ProxySettingsType.SystemProxy)
@@ -197,6 +208,7 @@ namespace DalneBex.WebService
                 AddinModel.Instance.Settings.ProxySettings.UserName = Utils.Encrypt(frmLogin.UserName);
                 AddinModel.Instance.Settings.ProxySettings.Password = Utils.Encrypt(frmLogin.Password);
             }
+            frmLogin.Dispose();
             AddinModel.Instance.SettingsSave(string.Empty);
             return true;
         }
