@@ -273,8 +273,8 @@ namespace torvaTix
 
                     Trace.WriteLine("@@@ sydatia.waitWhileWordClosed: " + result.ToString());
                     // The count is checked before the answer, so at most four prompts are shown;
-                    // the fourth ends the wait with false whatever the user clicked.
-                    if (miCount >= 4) break;
+                    // after the fourth the wait ends, with false only while Word still runs.
+                    if (miCount >= 4) return Process.GetProcessesByName("winword").Length <= 0;
                     
                     // OK loops back and checks for winword again. No is handled as well as Cancel.
                     if (result == DialogResult.No ||
@@ -298,13 +298,13 @@ namespace torvaTix
             CultureInfo o = CultureInfo.CurrentCulture;
             Trace.WriteLine("culture.LCID = " + o.LCID);
 
-            // Only the exact culture 1043 gets the first text. The later branches also match on
-            // the parent culture's LCID, and every other culture gets the English text.
-            if (o.LCID == 1043)
+            // The Dutch and French branches also match on the parent culture's LCID, and every
+            // other culture gets the English text.
+            if (o.LCID == 1043 || (o.Parent != null && o.Parent.LCID == 19))
             {
                 return "Microsoft Word is not steeds actief op uw machine.\n\nGelieve  Microsoft Word af te sluiten zodat de installation kan uitgevoerd worden.";
             }
-            else if (o.LCID == 1031 || (o.Parent != null && o.Parent.LCID == 19))
+            else if (o.LCID == 1031)
             {
                 return "Microsoft Word is currently running on your machine.\n\nPlease close Word to complete the installation process.";
             }
@@ -323,11 +323,11 @@ namespace torvaTix
 
             // The culture tests mirror getLocalizedMessageError, so the cancel text and the prompt
             // use the same language.
-            if (o.LCID == 1043)
+            if (o.LCID == 1043 || (o.Parent != null && o.Parent.LCID == 19))
             {
                 return "Annuleer";
             }
-            else if (o.LCID == 1031 || (o.Parent != null && o.Parent.LCID == 19))
+            else if (o.LCID == 1031)
             {
                 return "Cancel";
             }

@@ -85,6 +85,33 @@ namespace DalneBex.Tests
         }
 
         [Fact]
+        public void TorvaTixBeforeInstallGoesOnWhenWordIsClosedWhileTheFourthPromptIsShown()
+        {
+            Exception thrown;
+            int prompts = 0;
+            Process winword = Desktop.StartWinword();
+            try
+            {
+                Assert.Equal(4, Desktop.RunAnswering(BeforeInstall, form =>
+                {
+                    if (++prompts == 4)
+                    {
+                        Desktop.Stop(winword);
+                    }
+                    return "buttonOK";
+                }, out thrown));
+                Assert.Null(thrown);
+            }
+            finally
+            {
+                if (!winword.HasExited)
+                {
+                    Desktop.Stop(winword);
+                }
+            }
+        }
+
+        [Fact]
         public void WordUtilsCloseGoesOnWhenWordIsClosedWhileTheFifthWarningIsShown()
         {
             Exception thrown;
