@@ -7,6 +7,7 @@ using System.Xml;
 using System.Xml.Serialization;
 using  System.Windows.Forms;
 using System.Diagnostics;
+using System.Threading;
 
 namespace DalneBex{
     [Serializable]
@@ -63,7 +64,7 @@ namespace DalneBex{
 
             XmlDocument xmlDocument = new XmlDocument();
 
-            xmlDocument.CreateXmlDeclaration("1.0", "UTF-8", null);
+            xmlDocument.AppendChild(xmlDocument.CreateXmlDeclaration("1.0", "UTF-8", null));
 
             //create the Parent node            
             XmlElement xmlParentNode = xmlDocument.CreateElement("Contacts");
@@ -158,7 +159,14 @@ namespace DalneBex{
                     }
                     catch (Exception ex){
                         count++;
-                        MessageBox.Show((AddinModel.Instance.GetLocalizedText("CachedContacts.Cleared") + Environment.NewLine + ex.Message));
+                        // A file being written is tried again a moment later; the user is told once,
+                        // when the last try has failed.
+                        if (count > 100){
+                            MessageBox.Show((AddinModel.Instance.GetLocalizedText("CachedContacts.Cleared") + Environment.NewLine + ex.Message));
+                        }
+                        else{
+                            Thread.Sleep(10);
+                        }
                         this.Contacts = new List<KeyValuePair<string, List<OutlookContactWrapper>>>();
                     }
                 }

@@ -56,7 +56,8 @@ namespace DalneBex
 
     /// <summary>
     /// Copies one embedded resource out in 1024-byte blocks; an existing file is never overwritten,
-    /// and any failure is swallowed so unpacking continues with the next resource.
+    /// and any failure is swallowed, its partly written file removed, so unpacking continues with
+    /// the next resource.
     /// </summary>
     static void unpackResourceWithName(string name, string stringBeforeName)
     {
@@ -95,7 +96,14 @@ namespace DalneBex
       }
       catch (Exception)
       {
-        
+        // A file left half written would never be written again, as an existing file is kept.
+        if (outStream != null)
+        {
+          string partPath = outStream.Name;
+          try { outStream.Close(); } catch (Exception) { }
+          try { File.Delete(partPath); } catch (Exception) { }
+          outStream = null;
+        }
       }
       finally
       {

@@ -211,6 +211,10 @@ namespace DalneBex
 
         public static void ClearAllTooltips()
         {
+            foreach (ToolTip tooltip in tooltips.Values)
+            {
+                tooltip.Dispose();
+            }
             tooltips.Clear();
         }
         static public void SaveVariableToDocument(string name, string value)
@@ -691,8 +695,8 @@ namespace DalneBex
                 // get default browser path
                 var value = (string)userChoiceKey.GetValue(null);
 
-                // trim value to remove -- argument "%1"
-                var browserPathValue = value.Split('"')[1];
+                // trim value to remove -- argument "%1"; a path without quotes ends at the first space
+                var browserPathValue = value.StartsWith("\"") ? value.Split('"')[1] : value.Split(' ')[0];
 
                 return browserPathValue;
             }
@@ -915,6 +919,17 @@ namespace DalneBex
             {
                 ex.Data.Add("Log.Save exception", ex.Message);
                 throw;
+            }
+            finally
+            {
+                if (sw != null)
+                {
+                    sw.Close();
+                }
+                if (sfd != null)
+                {
+                    sfd.Dispose();
+                }
             }
         }
 

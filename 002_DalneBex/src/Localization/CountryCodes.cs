@@ -26,8 +26,6 @@ namespace DalneBex.Localization
 
 		internal void SaveToFile( string filePath, bool overwrite )
 		{
-			// When the file exists and overwrite is false, it is still written, since StreamWriter
-			// truncates it.
 			if ( File.Exists( filePath ) )
 			{
 				if ( overwrite )
@@ -38,7 +36,8 @@ namespace DalneBex.Localization
 			// Serializes this whole object, so the root element matches what GetFromFile and
 			// GetFromResources deserialize.
 			XmlSerializer serializer = new XmlSerializer( GetType() );
-			TextWriter textWriter = new StreamWriter( filePath );
+			// Without overwrite, CreateNew refuses a file that is there instead of truncating it.
+			TextWriter textWriter = new StreamWriter( new FileStream( filePath, overwrite ? FileMode.Create : FileMode.CreateNew ) );
 			try
 			{
 				serializer.Serialize( textWriter, this );

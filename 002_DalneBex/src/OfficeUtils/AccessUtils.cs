@@ -141,16 +141,15 @@ namespace DalneBex.OfficeUtils
         }
 
         /// <summary>
-        /// Unlike the catalog string, this always uses ACE 12.0 on 64-bit whatever the Word
-        /// version, and adds no engine type.
+        /// On 64-bit this is the catalog string, whose provider follows the Word version; on
+        /// 32-bit it is Jet 4.0 without the engine type.
         /// </summary>
         public static string GetConnectionString(string filePath)
         {
             string str = string.Empty;
             if (AccessUtils.x64)
             {
-                str = @"Provider=Microsoft.ACE.OLEDB.12.0;";
-                str += "Data Source=" + filePath;
+                str = GetCatalogConnectionString(filePath);
             }
             else
             {
@@ -274,13 +273,15 @@ namespace DalneBex.OfficeUtils
                             };
 
                         debug_step = "x64-8";  
-                        System.Diagnostics.Process exeProcess = new System.Diagnostics.Process { StartInfo = startInfo };
-                        debug_step = "x64-9"; 
-                        exeProcess.Start();
-                        debug_step = "x64-10"; 
-                        // Waits with no timeout, so a helper that hangs also blocks the caller.
-                        // The helper's exit code is never checked.
-                        exeProcess.WaitForExit();
+                        using (System.Diagnostics.Process exeProcess = new System.Diagnostics.Process { StartInfo = startInfo })
+                        {
+                            debug_step = "x64-9"; 
+                            exeProcess.Start();
+                            debug_step = "x64-10"; 
+                            // Waits with no timeout, so a helper that hangs also blocks the caller.
+                            // The helper's exit code is never checked.
+                            exeProcess.WaitForExit();
+                        }
                         debug_step = "x64-11"; 
                     }
                     catch (Exception startError)

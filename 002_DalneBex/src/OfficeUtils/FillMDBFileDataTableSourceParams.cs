@@ -52,9 +52,8 @@ namespace DalneBex.OfficeUtils
             }
 
             XmlSerializer formatter = new XmlSerializer(this.GetType());
-            // StreamWriter truncates an existing file, so when overwrite is false the old content
-            // is still replaced rather than kept.
-            TextWriter writer = new StreamWriter(filePath);
+            // Without overwrite, CreateNew refuses a file that is there instead of truncating it.
+            TextWriter writer = new StreamWriter(new FileStream(filePath, overwrite ? FileMode.Create : FileMode.CreateNew));
             try
             {
                 formatter.Serialize(writer, this);

@@ -498,8 +498,9 @@ namespace DalneBex.Options
       labelTitle.Text = Description;
       lReturnAddress.Text = AddinModel.Instance.GetLocalizedText("OptionsPageReturnAddress.ReturnAddressTitle");
       
-      // Refreshes the preview from the stored address in case its text depends on the language.
-      tbReturnAddress.Text = AddinModel.Instance.Settings.ReturnAddress.Text();
+      // Refreshes the preview from the stored address in case its text depends on the language;
+      // with no address it is blank, as in FillControls.
+      tbReturnAddress.Text = AddinModel.Instance.Settings.ReturnAddress == null ? string.Empty : AddinModel.Instance.Settings.ReturnAddress.Text();
 
       setTooltips();
     }

@@ -118,6 +118,7 @@ namespace DalneBex.Settings
             if (MyKey != null)
             {
                 RegKey = MyKey.CreateSubKey("Settings");
+                MyKey.Close();
             }
         }
     }

@@ -268,6 +268,7 @@ namespace DalneBex.Settings
             _initReturnAddress = ObjectCopier.Clone(this.ReturnAddress);
             _initDestinationAddressFontSize = this.DestinationAddressFontSize;
             _initReturnAddressFontSize = this.ReturnAddressFontSize;
+            _initProxySettings = ObjectCopier.Clone(this.ProxySettings);
             _initUseNativeAutoUpdate = UseNativeAutoUpdate;
             _initCheckUpdatesOnStartup = CheckUpdatesOnStartup;
         }
