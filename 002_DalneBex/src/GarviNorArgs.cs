@@ -32,7 +32,8 @@ namespace DalneBex
             }
 
             XmlSerializer formatter = new XmlSerializer(this.GetType());
-            TextWriter writer = new StreamWriter(filePath);
+            // Without overwrite, CreateNew refuses a file that is there instead of truncating it.
+            TextWriter writer = new StreamWriter(new FileStream(filePath, overwrite ? FileMode.Create : FileMode.CreateNew));
             try
             {
                 formatter.Serialize(writer, this);
