@@ -52,10 +52,10 @@ namespace DalneBex
         bool terminateTask = false;
         private CachedContacts _cachedContacts;
         /// <summary>
-        /// Shared by every dialog instance. Only one load runs at a time, and a dialog opened while
-        /// an earlier load is busy starts no new run.
+        /// Each dialog loads with its own worker, so a dialog opened while an earlier dialog's
+        /// cancelled load is still finishing starts its own run.
         /// </summary>
-        private static BackgroundWorker _bw = new BackgroundWorker();
+        private BackgroundWorker _bw = new BackgroundWorker();
         /// <summary>
         /// The most recently constructed dialog. addContact uses it to marshal calls from the
         /// worker thread onto the UI thread.
@@ -154,19 +154,21 @@ namespace DalneBex
             Trace.WriteLine("GetOutlookContactWrapper");
             // The dialog is constructed before Outlook is initialized, so its constructor must not
             // need Outlook.
-            var dialog = new OutlookContactsDialog();
-            AddinModule.CurrentInstance.OutlookInstance.InitOutlook();
-
-            if (AddinModule.CurrentInstance.OutlookInstance.OutlookAppIsNotNull)
+            using (var dialog = new OutlookContactsDialog())
             {
+                AddinModule.CurrentInstance.OutlookInstance.InitOutlook();
 
-                if (dialog.ShowDialog() == DialogResult.OK)
+                if (AddinModule.CurrentInstance.OutlookInstance.OutlookAppIsNotNull)
                 {
-                    return dialog.OutlookContactWrapper;
-                }
-                else
-                {
-                    return null;
+
+                    if (dialog.ShowDialog() == DialogResult.OK)
+                    {
+                        return dialog.OutlookContactWrapper;
+                    }
+                    else
+                    {
+                        return null;
+                    }
                 }
             }
 
@@ -198,8 +200,6 @@ namespace DalneBex
             _bw.WorkerSupportsCancellation = true;
             _bw.DoWork += new DoWorkEventHandler(bw_DoWork);
             _bw.RunWorkerCompleted += new RunWorkerCompletedEventHandler(_bw_RunWorkerCompleted);
-            // If a load from an earlier dialog is still busy, no run starts here, but the handlers
-            // attached above still fire when that run completes.
             if (!_bw.IsBusy)
                 _bw.RunWorkerAsync();
         }
@@ -229,11 +229,11 @@ namespace DalneBex
             // HashString.
             if (searchTerm == "")
             {
-                this.dataGridView.Rows.Add(contact.EntryId, contact.FullName, contact.AddressCountry, contact.AddressState, contact.AddressCity, contact.Street);
+                this.dataGridView.Rows.Add(contact.EntryId, contact.FullName, contact.Street, contact.AddressPostOfficeBox, contact.AddressCity, contact.AddressState, contact.AddressCountry, contact.PostalCode, contact.HomeAddress);
             }
             else if (contact.HashString.Contains(searchTerm))
             {
-                this.dataGridView.Rows.Add(contact.EntryId, contact.FullName, contact.AddressCountry, contact.AddressState, contact.AddressCity, contact.Street);
+                this.dataGridView.Rows.Add(contact.EntryId, contact.FullName, contact.Street, contact.AddressPostOfficeBox, contact.AddressCity, contact.AddressState, contact.AddressCountry, contact.PostalCode, contact.HomeAddress);
             }
 
         }
@@ -241,8 +241,7 @@ namespace DalneBex
         private void _bw_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             Trace.WriteLine("_bw_RunWorkerCompleted");
-            // The worker is static, so handlers of dialogs that were already closed stay attached
-            // and are called too. This check makes them do nothing.
+            // A load ended by closing the dialog has nothing left to show.
             if (!this.Visible)
                 return;
             // From here on the grid reads its rows from mails through CellValueNeeded, and
@@ -253,8 +252,6 @@ namespace DalneBex
             // the grid lands on, so they are re-attached only after the refresh.
             this.dataGridView.RowEnter -= new DataGridViewCellEventHandler(this.dataGridView1_RowEnter);
             this.dataGridView.SelectionChanged -= new System.EventHandler(this.dataGridView1_SelectionChanged);
-            // Detached so that a later dialog attaching its own handler to the shared worker does
-            // not also run this one.
             _bw.DoWork -= new DoWorkEventHandler(bw_DoWork);
             // When nothing was found, both the shown data and the cache are left as they were.
             if (ids.Count > 0)

@@ -216,5 +216,32 @@ namespace DalneBex.Tests
         {
             return (ADXRibbonButton)AddinModule.CurrentInstance.FindControl(name);
         }
+
+        [Fact]
+        public void TheWizardPaintsTheHintOfAnEmptyBoxAndLeavesThePaintUsableForWhatFollowsIt()
+        {
+            string failure = "not painted";
+            Run(Word("Letter"), form =>
+            {
+                // The hint laid over the empty company box, and a handler painting after it.
+                Control hint = ((Dialog.CustomControls.CustomTextBox)Find(form, "textBoxCompanyName")).InnerTextBox.Controls[0];
+                hint.Paint += (s, e) =>
+                {
+                    try
+                    {
+                        e.Graphics.MeasureString("Company", hint.Font);
+                        failure = null;
+                    }
+                    catch (ArgumentException disposed)
+                    {
+                        failure = disposed.Message;
+                    }
+                };
+                hint.Refresh();
+                return EnterDeliveryAddress(form);
+            }, "rbEnvelopes");
+
+            Assert.Null(failure);
+        }
     }
 }

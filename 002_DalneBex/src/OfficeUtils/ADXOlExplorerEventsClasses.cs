@@ -135,11 +135,8 @@ namespace DalneBex.OfficeUtils
 			{
 				if (application != null)
 				{
-					// Stored before the cast and the lookup, so it stays held even if they throw.
-					// Dispose or RemoveConnection releases it later.
-					_application = (object)application;
 					var azaGuid = new System.Guid(GetGUID());
-                       IConnectionPointContainer ipc = (IConnectionPointContainer)_application;
+                       IConnectionPointContainer ipc = (IConnectionPointContainer)application;
 
                        // The IConnectionPointContainer signature takes the interface ID by ref.
                        ipc.FindConnectionPoint(ref azaGuid, out this.m_oConnectionPoint);
@@ -149,6 +146,8 @@ namespace DalneBex.OfficeUtils
 						// Registers this object as the sink. It must implement the interface that
 						// GetGUID names, or Advise fails.
 						this.m_oConnectionPoint.Advise(this, out m_Cookie);
+						// Held once advised; Dispose or RemoveConnection releases it.
+						_application = (object)application;
 					}
 					ipc = null;
 				}
@@ -156,26 +155,30 @@ namespace DalneBex.OfficeUtils
 			catch (Exception ex)
 			{
 				Log.AddWarning(ex.Message);
-				return false;
 			}
-			// Success means Advise returned a positive cookie.
-			return this.m_Cookie > 0;
+			// Success means Advise returned a positive cookie; otherwise a connection point found
+			// is released, so a later ConnectTo starts clean.
+			if (this.m_Cookie > 0)
+				return true;
+			RemoveConnection();
+			return false;
 			
 		}
 
             /// <summary>
-            /// Does nothing unless a cookie and a connection point are both held.
+            /// Does nothing unless a connection point is held; unadvises only with a cookie.
             /// </summary>
             internal void RemoveConnection()
 		{
 			Log.AddMessage("OlExplorerEvents_BaseLogic.RemoveConnection");
 			try
 			{
-				if (m_Cookie != 0 && this.m_oConnectionPoint != null)
+				if (this.m_oConnectionPoint != null)
 				{
 					try
 					{
-						this.m_oConnectionPoint.Unadvise(m_Cookie);
+						if (m_Cookie != 0)
+							this.m_oConnectionPoint.Unadvise(m_Cookie);
 					}
 					catch (Exception Ex)
 					{

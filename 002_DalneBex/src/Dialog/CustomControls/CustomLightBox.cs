@@ -36,6 +36,7 @@ namespace DalneBex.Dialog.CustomControls
 			Graphics gr = Graphics.FromImage(snapshot);
 			Rectangle rect = new Rectangle(0, 0, snapshot.Width, snapshot.Height);
 			gr.DrawImage(Properties.Resources.lightning, rect);
+			gr.Dispose();
 
 			// Hide finds overlays by this tag.
 			_pictureBox = new PictureBox {Tag = "light.box", Size = ParentControl.Size, Location = new Point(0, 0), Image = snapshot};
@@ -61,7 +62,11 @@ namespace DalneBex.Dialog.CustomControls
 			}
 
 			foreach (Control ctrl in removeControls)
+			{
 			    ParentControl.Controls.Remove(ctrl);
+			    ctrl.Dispose();
+			    ((PictureBox)ctrl).Image.Dispose();
+			}
 
 			_pictureBox = null;
 		}
@@ -76,6 +81,7 @@ namespace DalneBex.Dialog.CustomControls
 			// caption strip stays blank.
 			graphicsShot.CopyFromScreen(ctl.PointToScreen(ctl.ClientRectangle.Location),
 										new Point(0, 0), ctl.ClientRectangle.Size);
+			graphicsShot.Dispose();
 			return windowShot;
 		}
 	}

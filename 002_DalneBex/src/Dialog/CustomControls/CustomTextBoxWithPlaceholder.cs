@@ -92,8 +92,6 @@ namespace DalneBex.Dialog.CustomControls
             // The negative offset moves the hint up and left to line it up with where typed text
             // appears.
             g.DrawString(placeholderText, this.Font, placeholderBrush, new PointF(-2, -1));
-            if (g != null)
-                g.Dispose();
         }
 
         /// <summary>

@@ -51,6 +51,7 @@ namespace DalneBex.Dialog.CustomControls
             // Width gets the left padding plus 1% of the text width as slack; for 200 px of text
             // that gives 200 + 4 + 2 = 206. Height gets the top padding on both sides.
             e.ToolTipSize = new Size(textLength.Width + paddingLeft + Convert.ToInt32(textLength.Width * 0.01), textLength.Height + (paddingTop * 2));
+            sf.Dispose();
         }
 
         private void onDraw(object sender, DrawToolTipEventArgs e)
@@ -68,7 +69,7 @@ namespace DalneBex.Dialog.CustomControls
             sf.Trimming = StringTrimming.Word;
 
             SolidBrush myBrush2 = new SolidBrush(Styles.TootipFontColor);
-            Rectangle rect = new Rectangle(paddingLeft, 0, e.Bounds.Width + paddingLeft, e.Bounds.Height);
+            Rectangle rect = new Rectangle(paddingLeft, 0, e.Bounds.Width - paddingLeft, e.Bounds.Height);
             e.Graphics.DrawString(Text, Styles.TooltipFont, myBrush2, rect, sf);
             myBrush2.Dispose();
             myBrush2 = null;

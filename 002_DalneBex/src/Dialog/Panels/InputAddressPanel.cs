@@ -287,6 +287,7 @@ namespace DalneBex.Dialog.Panels
             if( colorBrush != null)
                 colorBrush.Dispose();
             colorBrush = null;
+            sf.Dispose();
         }
 
         private void onStreetsMenuItemClicked(object sender, ToolStripItemClickedEventArgs e)
@@ -675,6 +676,12 @@ namespace DalneBex.Dialog.Panels
         }
 
         /// <summary>
+        /// The last street and contact menus built; each call disposes the one it replaces.
+        /// </summary>
+        CustomContextMenuStrip streetsMenu;
+        CustomContextMenuStrip contactsMenu;
+
+        /// <summary>
         /// A new menu is built on each call, and address.ValidatedAddresses must not be null. The
         /// menu starts at the street box's width, is widened to fit the header text plus 24
         /// DPI-scaled pixels, and is fixed by setting both its minimum and maximum size.
@@ -690,7 +697,9 @@ namespace DalneBex.Dialog.Panels
             int expectedWidth = textSize.Width + DPIUtils.GetSizeFromDpiInt(24);
             if (expectedWidth > newWidth)
                 newWidth = expectedWidth;
-            CustomContextMenuStrip streetsMenu = new CustomContextMenuStrip();
+            if (streetsMenu != null)
+                streetsMenu.Dispose();
+            streetsMenu = new CustomContextMenuStrip();
             streetsMenu.Font = this.Font;
             streetsMenu.MinimumSize = new Size(newWidth, 0);
             streetsMenu.MaximumSize = new Size(newWidth, int.MaxValue);
@@ -733,7 +742,9 @@ namespace DalneBex.Dialog.Panels
             if (lastUsedContacts == null || lastUsedContacts.Count <= 0)
                 return;
 
-            CustomContextMenuStrip contactsMenu = new CustomContextMenuStrip();
+            if (contactsMenu != null)
+                contactsMenu.Dispose();
+            contactsMenu = new CustomContextMenuStrip();
             contactsMenu.Items.Clear();
             foreach (OutlookContactWrapper contact in lastUsedContacts)
             {
@@ -774,13 +785,11 @@ namespace DalneBex.Dialog.Panels
             if (contactToRemove == null)
             {
                 AddinModel.Instance.Settings.SelectedOutlookContacts.Insert(0, selectedContact);
-                // With Count = n after the insert, the start index is min(n - 1, 10) and the
-                // length is n - start - 1, which is never negative. For example, n = 12 gives
-                // start 10 and length 1, removing the item at index 10. With n = 11 or fewer the
-                // length is 0 and nothing is removed.
-                AddinModel.Instance.Settings.SelectedOutlookContacts.RemoveRange(Math.Min(AddinModel.Instance.Settings.SelectedOutlookContacts.Count - 1, 10),
+                // Only the ten most recent are kept: with Count = n after the insert, everything
+                // from index min(n, 10) on is removed, so n = 11 drops the oldest, at index 10.
+                AddinModel.Instance.Settings.SelectedOutlookContacts.RemoveRange(Math.Min(AddinModel.Instance.Settings.SelectedOutlookContacts.Count, 10),
                                                                                  AddinModel.Instance.Settings.SelectedOutlookContacts.Count -
-                                                                                 Math.Min(AddinModel.Instance.Settings.SelectedOutlookContacts.Count - 1, 10) - 1);
+                                                                                 Math.Min(AddinModel.Instance.Settings.SelectedOutlookContacts.Count, 10));
                 AddinModel.Instance.SettingsSave(Utils.AssemblyVersion());
             }
         }
@@ -848,7 +857,8 @@ namespace DalneBex.Dialog.Panels
         void IAddressView.DoSetAddress(Address address)
         {
             this.address = address;
-            FillAddressControls();
+            if (address != null)
+                FillAddressControls();
 
             changeControlsMode();
             if (address != null)
@@ -945,7 +955,8 @@ namespace DalneBex.Dialog.Panels
         private void FillAddressControls()
         {
             changeButtonsStates();
-            if( Address.AddressType == AddressType.Structured)
+            if( Address.AddressType == AddressType.Structured
+                || Address.AddressType == AddressType.UnstructuredOutlookContact)
                 textBoxGreeting.Focus();
             else
                 textBoxUnstructured.Focus();
