@@ -979,6 +979,7 @@ namespace DalneBex
             {
                 System.Windows.Forms.MessageBox.Show(dialog.OutlookContactWrapper.FullName);
             }
+            dialog.Dispose();
         }
 
         private void cbTestOutlookDialog_Click(object sender)
