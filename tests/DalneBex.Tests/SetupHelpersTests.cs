@@ -84,23 +84,24 @@ namespace DalneBex.Tests
             }
         }
 
-        [Fact]
-        public void TorvaTixBeforeInstallGoesOnWhenWordIsClosedWhileTheFourthPromptIsShown()
+        /// <summary>
+        /// Runs the wait while Word runs, answering each box with OK and closing Word while box
+        /// number prompt is shown.
+        /// </summary>
+        private static int RunClosingWordAtPrompt(Action run, int prompt, out Exception thrown)
         {
-            Exception thrown;
             int prompts = 0;
             Process winword = Desktop.StartWinword();
             try
             {
-                Assert.Equal(4, Desktop.RunAnswering(BeforeInstall, form =>
+                return Desktop.RunAnswering(run, form =>
                 {
-                    if (++prompts == 4)
+                    if (++prompts == prompt)
                     {
                         Desktop.Stop(winword);
                     }
                     return "buttonOK";
-                }, out thrown));
-                Assert.Null(thrown);
+                }, out thrown);
             }
             finally
             {
@@ -112,30 +113,19 @@ namespace DalneBex.Tests
         }
 
         [Fact]
+        public void TorvaTixBeforeInstallGoesOnWhenWordIsClosedWhileTheFourthPromptIsShown()
+        {
+            Exception thrown;
+            Assert.Equal(4, RunClosingWordAtPrompt(BeforeInstall, 4, out thrown));
+            Assert.Null(thrown);
+        }
+
+        [Fact]
         public void WordUtilsCloseGoesOnWhenWordIsClosedWhileTheFifthWarningIsShown()
         {
             Exception thrown;
-            int warnings = 0;
-            Process winword = Desktop.StartWinword();
-            try
-            {
-                Assert.Equal(5, Desktop.RunAnswering(() => RunWordUtils("close"), form =>
-                {
-                    if (++warnings == 5)
-                    {
-                        Desktop.Stop(winword);
-                    }
-                    return "buttonOK";
-                }, out thrown));
-                Assert.Null(thrown);
-            }
-            finally
-            {
-                if (!winword.HasExited)
-                {
-                    Desktop.Stop(winword);
-                }
-            }
+            Assert.Equal(5, RunClosingWordAtPrompt(() => RunWordUtils("close"), 5, out thrown));
+            Assert.Null(thrown);
         }
     }
 }
