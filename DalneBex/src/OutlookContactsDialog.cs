@@ -461,11 +461,11 @@ namespace DalneBex
 
                             try
                             {
-                                bool visible = Convert.ToBoolean(propertyAccessor.GetType().InvokeMember("GetProperty", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.InvokeMethod, null, propertyAccessor, new object[] { "http://schemas.microsoft.com/mapi/proptag/0x10F4000B" }));
+                                bool hidden = Convert.ToBoolean(propertyAccessor.GetType().InvokeMember("GetProperty", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.InvokeMethod, null, propertyAccessor, new object[] { "http://schemas.microsoft.com/mapi/proptag/0x10F4000B" }));
                                 // A true value skips the folder and all its subfolders. continue
                                 // still passes through both finally blocks, so the accessor and
                                 // the folder are released.
-                                if (visible)
+                                if (hidden)
                                 {
                                     Trace.WriteLine("@@@ hidden folder.Name =  " + folder.Name);
                                     continue;
@@ -535,16 +535,16 @@ namespace DalneBex
                     }
                     
                     // Subfolders are walked depth first, also below folders that hold no contacts.
-                    Outlook.Folders folders2 = folder.Folders;
-                    if (folders2 != null)
+                    Outlook.Folders subfolders = folder.Folders;
+                    if (subfolders != null)
                     {
                         try
                         {
-                            ProcessContactFolders(folders2, e);
+                            ProcessContactFolders(subfolders, e);
                         }
                         finally
                         {
-                            Marshal.ReleaseComObject(folders2);
+                            Marshal.ReleaseComObject(subfolders);
                         }
                     }
 

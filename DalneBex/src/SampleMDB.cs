@@ -195,13 +195,13 @@ namespace DalneBex
     /// </summary>
     private static void unpackThread()
     {
-        string lolo;
+        string folderName;
         do
         {
             Thread.Sleep(150);
-            lolo = getMyDataSourcesFolderName();
+            folderName = getMyDataSourcesFolderName();
         }
-        while (string.IsNullOrEmpty(lolo));
+        while (string.IsNullOrEmpty(folderName));
         UnpackResources();
     }
     }

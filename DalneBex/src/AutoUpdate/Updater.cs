@@ -104,20 +104,20 @@ namespace DalneBex.AutoUpdate
                 XDocument doc = XDocument.Load(stringReader);
                 if (doc != null)
                 {
-                    var tmpReqAssemNode = doc.Descendants("version");
-                    foreach (var nodeTmpReqAssem in tmpReqAssemNode)
+                    var versionNodes = doc.Descendants("version");
+                    foreach (var versionNode in versionNodes)
                     {
-                        var tmpeS = nodeTmpReqAssem.Attribute("name");
-                        if (tmpeS != null)
+                        var nameAttribute = versionNode.Attribute("name");
+                        if (nameAttribute != null)
                         {
-                            string version = tmpeS.Value;
+                            string version = nameAttribute.Value;
                             if ((updateInfo == null) || (isGreaterVersion(version, updateInfo.Version)))
                             {
-                                var tmpPolAssem = nodeTmpReqAssem.Attribute("installationUrl");
+                                var urlAttribute = versionNode.Attribute("installationUrl");
 
-                                if (tmpPolAssem != null)
+                                if (urlAttribute != null)
                                 {
-                                    string msiUrl = tmpPolAssem.Value;
+                                    string msiUrl = urlAttribute.Value;
 
                                     updateInfo = new UpdateInfo(version, msiUrl);
                                 }
