@@ -515,7 +515,7 @@ namespace DalneBex
             if (DalneBex.Settings.RegistrySettings.Instance.chValidateMailMergeList)
             {
                 DalneBex.Dialog.ValidateMailMergeListParams f = new Dialog.ValidateMailMergeListParams();
-                DialogResult result = f.ShowDialog();
+                f.ShowDialog();
             }
         }
         private void rbValidateMailMerge_OnClick(object sender, IRibbonControl control, bool pressed)

@@ -41,7 +41,6 @@ namespace DalneBex.AutoUpdate
         #region common
         static string updatesDir{
             get{
-                Assembly assem = Assembly.GetExecutingAssembly();
                 string path = new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath;
                 string assemblyPath = Path.GetDirectoryName(path);
                 string updatesPath = Path.Combine(assemblyPath, "Updates");
