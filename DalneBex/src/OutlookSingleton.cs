@@ -139,7 +139,7 @@ namespace DalneBex
 
                         /// Initializes new application events_ helper
                         this.applicationEvents = new DalneBex.OfficeUtils.OlApplicationEvents_11_SinkHelper(strVersion);
-                        this.applicationEvents.ConnectTo((object)(this.outlookApp));
+                        this.applicationEvents.ConnectTo(this.outlookApp);
                     }
                 }
             }
