@@ -57,7 +57,7 @@ namespace DalneBex.WebService
                     break;
                 default:
                     Severity = ResultSeverity.Unknown;
-                    throw new InvalidEnumArgumentException(error.ErrorSeverity, (int)0, typeof(ResultSeverity));
+                    throw new InvalidEnumArgumentException(error.ErrorSeverity, 0, typeof(ResultSeverity));
             }
 
             // The code is lowercased before matching. A null ErrorCode therefore throws
@@ -87,7 +87,7 @@ namespace DalneBex.WebService
                     break;
                 default:
                     Code = ResultCode.Unknown;
-                    throw new InvalidEnumArgumentException(error.ErrorCode, (int)0, typeof(ResultCode));
+                    throw new InvalidEnumArgumentException(error.ErrorCode, 0, typeof(ResultCode));
             }
 
             // An empty string and "not_defined" both mean that no field is referenced.
@@ -120,7 +120,7 @@ namespace DalneBex.WebService
                     break;
                 default:
                     Code = ResultCode.Unknown;
-                    throw new InvalidEnumArgumentException(error.ComponentRef, (int)0, typeof(ResultComponentRef));
+                    throw new InvalidEnumArgumentException(error.ComponentRef, 0, typeof(ResultComponentRef));
             }
         }
 
