@@ -1154,7 +1154,7 @@ namespace DalneBex.Model
                 if (showAlternativesLink != value)
                 {
                     showAlternativesLink = value;
-                    if (showAlternativesLink != 0)
+                    if (showAlternativesLink != AlternativesLinkType.None)
                     {
                         showNotRecognizedError = false;
                     }
