@@ -2165,7 +2165,7 @@ namespace DalneBex.Model
                         // There are only seven slots, so non-empty formatted lines past the
                         // seventh are left out.
                         if (string.IsNullOrEmpty(this.FormattedAddress.Lines[i])) continue;
-                        values[index].Value = Convert.ToString(this.FormattedAddress.Lines[i]);
+                        values[index].Value = this.FormattedAddress.Lines[i];
                         index++;
                     }
                 }
@@ -2176,7 +2176,7 @@ namespace DalneBex.Model
                     for (int i = 0; i < lines.Length; i++)
                     {
                         if (string.IsNullOrEmpty(lines[i])) continue;
-                        values[index].Value = Convert.ToString(lines[i]);
+                        values[index].Value = lines[i];
                         index++;
                     }
                 }
