@@ -2769,9 +2769,9 @@ namespace DalneBex.Model
                     string tmpword = words[j];
                     // The search continues from the previous match, so repeated words are marked
                     // in order instead of all at the first match.
-                    int tmipIndex = tmpFromLine.IndexOf(tmpword, offset);
-                    offset = tmipIndex;
-                    result.Add(new Point(tmpIndex + tmipIndex, tmpword.Length));
+                    int wordIndex = tmpFromLine.IndexOf(tmpword, offset);
+                    offset = wordIndex;
+                    result.Add(new Point(tmpIndex + wordIndex, tmpword.Length));
                 }
             }
             return result;
