@@ -2785,7 +2785,7 @@ namespace DalneBex.Model
         public static string Capitalize(string text)
         {
             string[] words = text.Trim().Split(' ');
-            string fiData = "";
+            string result = "";
             foreach (var word in words)
             {
                 if (word.Count() == 0)
@@ -2802,9 +2802,9 @@ namespace DalneBex.Model
                 {
                     el = word.First().ToString().ToUpper() + word.Substring(1).ToLower();
                 }
-                fiData += (string.IsNullOrEmpty(fiData) ? "" : " ") + el;
+                result += (string.IsNullOrEmpty(result) ? "" : " ") + el;
             }
-            return fiData;
+            return result;
         }
 
         /// <summary>
