@@ -346,18 +346,18 @@ namespace DalneBex.Model
             InitBoxPrefix();
             if (sydatiaMatchColumns != null)
             {
-                _greeting = GetFieldValueForSydatiaAddress(dataRow, SydatiaMappedDataFields.bNamePrefix, sydatiaMatchColumns, controller); ;
-                _firstName = GetFieldValueForSydatiaAddress(dataRow, SydatiaMappedDataFields.bFirstName, sydatiaMatchColumns, controller); ;
-                _lastName = GetFieldValueForSydatiaAddress(dataRow, SydatiaMappedDataFields.bLastName, sydatiaMatchColumns, controller); ;
-                _companyName = GetFieldValueForSydatiaAddress(dataRow, SydatiaMappedDataFields.bCompanyName, sydatiaMatchColumns, controller); ;
-                _streetName = GetFieldValueForSydatiaAddress(dataRow, SydatiaMappedDataFields.bStreetName, sydatiaMatchColumns, controller); ;
-                _hn = GetFieldValueForSydatiaAddress(dataRow, SydatiaMappedDataFields.bHouseNumber, sydatiaMatchColumns, controller); ;
-                _box = GetFieldValueForSydatiaAddress(dataRow, SydatiaMappedDataFields.bBox, sydatiaMatchColumns, controller); ;
-                _unstructuredDeliveryPointLocation = GetFieldValueForSydatiaAddress(dataRow, SydatiaMappedDataFields.bUnstructuredDeliveryPointLocation, sydatiaMatchColumns, controller); ;
-                _postalcode = GetFieldValueForSydatiaAddress(dataRow, SydatiaMappedDataFields.bPostalCode, sydatiaMatchColumns, controller); ;
-                _municipality = GetFieldValueForSydatiaAddress(dataRow, SydatiaMappedDataFields.bMunicipality, sydatiaMatchColumns, controller); ;
-                _countryName = GetFieldValueForSydatiaAddress(dataRow, SydatiaMappedDataFields.bCountryName, sydatiaMatchColumns, controller); ;
-                _poBox = GetFieldValueForSydatiaAddress(dataRow, SydatiaMappedDataFields.bPoBox, sydatiaMatchColumns, controller); ;
+                _greeting = GetFieldValueForSydatiaAddress(dataRow, SydatiaMappedDataFields.bNamePrefix, sydatiaMatchColumns, controller);
+                _firstName = GetFieldValueForSydatiaAddress(dataRow, SydatiaMappedDataFields.bFirstName, sydatiaMatchColumns, controller);
+                _lastName = GetFieldValueForSydatiaAddress(dataRow, SydatiaMappedDataFields.bLastName, sydatiaMatchColumns, controller);
+                _companyName = GetFieldValueForSydatiaAddress(dataRow, SydatiaMappedDataFields.bCompanyName, sydatiaMatchColumns, controller);
+                _streetName = GetFieldValueForSydatiaAddress(dataRow, SydatiaMappedDataFields.bStreetName, sydatiaMatchColumns, controller);
+                _hn = GetFieldValueForSydatiaAddress(dataRow, SydatiaMappedDataFields.bHouseNumber, sydatiaMatchColumns, controller);
+                _box = GetFieldValueForSydatiaAddress(dataRow, SydatiaMappedDataFields.bBox, sydatiaMatchColumns, controller);
+                _unstructuredDeliveryPointLocation = GetFieldValueForSydatiaAddress(dataRow, SydatiaMappedDataFields.bUnstructuredDeliveryPointLocation, sydatiaMatchColumns, controller);
+                _postalcode = GetFieldValueForSydatiaAddress(dataRow, SydatiaMappedDataFields.bPostalCode, sydatiaMatchColumns, controller);
+                _municipality = GetFieldValueForSydatiaAddress(dataRow, SydatiaMappedDataFields.bMunicipality, sydatiaMatchColumns, controller);
+                _countryName = GetFieldValueForSydatiaAddress(dataRow, SydatiaMappedDataFields.bCountryName, sydatiaMatchColumns, controller);
+                _poBox = GetFieldValueForSydatiaAddress(dataRow, SydatiaMappedDataFields.bPoBox, sydatiaMatchColumns, controller);
             }
             _addressType = defaultAddressType;
             // A row with a free-text delivery point is handled as a contact-style address,
@@ -2796,7 +2796,7 @@ namespace DalneBex.Model
                 if (word.Count() == 1)
                 {
                     char c = word.First();
-                    el = c.ToString().ToUpper(); ;
+                    el = c.ToString().ToUpper();
                 }
                 else
                 {
