@@ -191,7 +191,7 @@ namespace DalneBex.Model
 
                     var addressFormSplit = new string[0];
                     var spliterSplit = new char[0];
-                    var tabsSplitSplit = new SavedParagraphFormat[0];
+                    var savedParagraphFormats = new SavedParagraphFormat[0];
                     var selectText = string.Empty;
 
                     var wordSelection = this.wordApp.Selection;
@@ -216,10 +216,10 @@ namespace DalneBex.Model
                     // Each selected paragraph's format is captured before the text is replaced,
                     // because assigning Range.Text below resets the formatting that these
                     // snapshots restore afterwards.
-                    tabsSplitSplit = new SavedParagraphFormat[wordSelection.Paragraphs.Count];
+                    savedParagraphFormats = new SavedParagraphFormat[wordSelection.Paragraphs.Count];
                     var countSavedParagraphFormat = 0;
                     foreach (Word.Paragraph paragraph in wordSelection.Paragraphs) {
-                        tabsSplitSplit[countSavedParagraphFormat] = new SavedParagraphFormat(paragraph);
+                        savedParagraphFormats[countSavedParagraphFormat] = new SavedParagraphFormat(paragraph);
                         countSavedParagraphFormat++;
                     }
 
@@ -337,16 +337,16 @@ namespace DalneBex.Model
                         wordSelection.Range.Text = outputText.ToString();
                         // The selection is widened over the inserted text so its paragraphs can
                         // take the saved formats. Paragraphs beyond the number saved reuse the
-                        // last saved format. This relies on tabsSplitSplit being non-empty, and
-                        // the selection always has at least one paragraph.
+                        // last saved format. This relies on savedParagraphFormats being non-empty,
+                        // and the selection always has at least one paragraph.
                         wordSelection.SetRange(selectionStart, selectionStart + outputText.ToString().Length);
 
                         countSavedParagraphFormat = 0;
                         foreach (Word.Paragraph paragraph in wordSelection.Paragraphs) {
-                            if (countSavedParagraphFormat < tabsSplitSplit.Length) {
-                                tabsSplitSplit[countSavedParagraphFormat].Restore(paragraph);
+                            if (countSavedParagraphFormat < savedParagraphFormats.Length) {
+                                savedParagraphFormats[countSavedParagraphFormat].Restore(paragraph);
                             } else {
-                                tabsSplitSplit[tabsSplitSplit.Length - 1].Restore(paragraph);
+                                savedParagraphFormats[savedParagraphFormats.Length - 1].Restore(paragraph);
                             }
                             countSavedParagraphFormat++;
                         }
