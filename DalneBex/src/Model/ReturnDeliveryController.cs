@@ -189,8 +189,8 @@ namespace DalneBex.Model
 
                 case WizardType.Validate:
 
-                    var addressFormSplit = new string[0];
-                    var spliterSplit = new char[0];
+                    var lineIndents = new string[0];
+                    var lineBreaks = new char[0];
                     var savedParagraphFormats = new SavedParagraphFormat[0];
                     var selectText = string.Empty;
 
@@ -248,10 +248,10 @@ namespace DalneBex.Model
                             // without terminators. With no empty entries removed, part index i
                             // lines up with separator index i.
                             var addressFormParts = selectText.Split(new string[] { "\r[#]", "\x0B[#]" }, StringSplitOptions.None);
-                            spliterSplit = new char[addressFormParts.Length];
+                            lineBreaks = new char[addressFormParts.Length];
 
                             // Every piece except the last ends in the break that follows it, so
-                            // spliterSplit[i] records whether line i ended in \r or \x0B. The last
+                            // lineBreaks[i] records whether line i ended in \r or \x0B. The last
                             // piece has no terminator and leaves '\0', which later falls back to a
                             // normal line break.
                             var addressFormSpliters = selectText.Split(new string[] { "[#]" }, StringSplitOptions.None);
@@ -259,21 +259,21 @@ namespace DalneBex.Model
                                 if (addressFormSpliters[i].Length > 0) {
                                     var lastChar = addressFormSpliters[i].ToCharArray()[addressFormSpliters[i].Length - 1];
                                     if (lastChar == '\r' || lastChar == '\xB') {
-                                        spliterSplit[i] = lastChar;
+                                        lineBreaks[i] = lastChar;
                                     }
                                 }
                             }
 
-                            addressFormSplit = new string[addressFormParts.Length];
+                            lineIndents = new string[addressFormParts.Length];
                             for (int i = 0; i < addressFormParts.Length; i++) {
                                 // The leading whitespace of each line (for example tabs used for
-                                // indenting) is kept in addressFormSplit and put back in front of
+                                // indenting) is kept in lineIndents and put back in front of
                                 // the corrected line. Only the trimmed text goes to validation.
-                                // For "\tMain St 1", addressFormSplit holds "\t" and the part
+                                // For "\tMain St 1", lineIndents holds "\t" and the part
                                 // becomes "Main St 1". IndexOf of an empty trimmed string returns
                                 // 0, so a blank line keeps an empty prefix.
                                 string text = addressFormParts[i].Trim();
-                                addressFormSplit[i] = addressFormParts[i].Substring(0, addressFormParts[i].IndexOf(text));
+                                lineIndents[i] = addressFormParts[i].Substring(0, addressFormParts[i].IndexOf(text));
                                 addressFormParts[i] = text;
                                 outputText.Append(addressFormParts[i]);
                                 if (i < addressFormParts.Length - 1) {
@@ -320,14 +320,14 @@ namespace DalneBex.Model
                         // lines get no indent and a CRLF break.
                         var spliterParts = selectedText.Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
                         for (int i = 0; i < spliterParts.Length; i++) {
-                            if (i < addressFormSplit.Length) {
-                                outputText.Append(addressFormSplit[i] + spliterParts[i]);
+                            if (i < lineIndents.Length) {
+                                outputText.Append(lineIndents[i] + spliterParts[i]);
                             } else {
                                 outputText.Append(spliterParts[i]);
                             }
                             if (i < spliterParts.Length - 1) {
-                                if (i < spliterSplit.Length && spliterSplit[i] != '\0') {
-                                    outputText.Append(spliterSplit[i]);
+                                if (i < lineBreaks.Length && lineBreaks[i] != '\0') {
+                                    outputText.Append(lineBreaks[i]);
                                 } else {
                                     outputText.AppendLine();
                                 }
