@@ -346,18 +346,18 @@ namespace DalneBex.Model
             InitBoxPrefix();
             if (sydatiaMatchColumns != null)
             {
-                _greeting = GetFieldValueForSydatiaAddress(dataRow, SydatiaMappedDataFields.bNamePrefix, sydatiaMatchColumns, controller); ;
-                _firstName = GetFieldValueForSydatiaAddress(dataRow, SydatiaMappedDataFields.bFirstName, sydatiaMatchColumns, controller); ;
-                _lastName = GetFieldValueForSydatiaAddress(dataRow, SydatiaMappedDataFields.bLastName, sydatiaMatchColumns, controller); ;
-                _companyName = GetFieldValueForSydatiaAddress(dataRow, SydatiaMappedDataFields.bCompanyName, sydatiaMatchColumns, controller); ;
-                _streetName = GetFieldValueForSydatiaAddress(dataRow, SydatiaMappedDataFields.bStreetName, sydatiaMatchColumns, controller); ;
-                _hn = GetFieldValueForSydatiaAddress(dataRow, SydatiaMappedDataFields.bHouseNumber, sydatiaMatchColumns, controller); ;
-                _box = GetFieldValueForSydatiaAddress(dataRow, SydatiaMappedDataFields.bBox, sydatiaMatchColumns, controller); ;
-                _unstructuredDeliveryPointLocation = GetFieldValueForSydatiaAddress(dataRow, SydatiaMappedDataFields.bUnstructuredDeliveryPointLocation, sydatiaMatchColumns, controller); ;
-                _postalcode = GetFieldValueForSydatiaAddress(dataRow, SydatiaMappedDataFields.bPostalCode, sydatiaMatchColumns, controller); ;
-                _municipality = GetFieldValueForSydatiaAddress(dataRow, SydatiaMappedDataFields.bMunicipality, sydatiaMatchColumns, controller); ;
-                _countryName = GetFieldValueForSydatiaAddress(dataRow, SydatiaMappedDataFields.bCountryName, sydatiaMatchColumns, controller); ;
-                _poBox = GetFieldValueForSydatiaAddress(dataRow, SydatiaMappedDataFields.bPoBox, sydatiaMatchColumns, controller); ;
+                _greeting = GetFieldValueForSydatiaAddress(dataRow, SydatiaMappedDataFields.bNamePrefix, sydatiaMatchColumns, controller);
+                _firstName = GetFieldValueForSydatiaAddress(dataRow, SydatiaMappedDataFields.bFirstName, sydatiaMatchColumns, controller);
+                _lastName = GetFieldValueForSydatiaAddress(dataRow, SydatiaMappedDataFields.bLastName, sydatiaMatchColumns, controller);
+                _companyName = GetFieldValueForSydatiaAddress(dataRow, SydatiaMappedDataFields.bCompanyName, sydatiaMatchColumns, controller);
+                _streetName = GetFieldValueForSydatiaAddress(dataRow, SydatiaMappedDataFields.bStreetName, sydatiaMatchColumns, controller);
+                _hn = GetFieldValueForSydatiaAddress(dataRow, SydatiaMappedDataFields.bHouseNumber, sydatiaMatchColumns, controller);
+                _box = GetFieldValueForSydatiaAddress(dataRow, SydatiaMappedDataFields.bBox, sydatiaMatchColumns, controller);
+                _unstructuredDeliveryPointLocation = GetFieldValueForSydatiaAddress(dataRow, SydatiaMappedDataFields.bUnstructuredDeliveryPointLocation, sydatiaMatchColumns, controller);
+                _postalcode = GetFieldValueForSydatiaAddress(dataRow, SydatiaMappedDataFields.bPostalCode, sydatiaMatchColumns, controller);
+                _municipality = GetFieldValueForSydatiaAddress(dataRow, SydatiaMappedDataFields.bMunicipality, sydatiaMatchColumns, controller);
+                _countryName = GetFieldValueForSydatiaAddress(dataRow, SydatiaMappedDataFields.bCountryName, sydatiaMatchColumns, controller);
+                _poBox = GetFieldValueForSydatiaAddress(dataRow, SydatiaMappedDataFields.bPoBox, sydatiaMatchColumns, controller);
             }
             _addressType = defaultAddressType;
             // A row with a free-text delivery point is handled as a contact-style address,
@@ -1154,7 +1154,7 @@ namespace DalneBex.Model
                 if (showAlternativesLink != value)
                 {
                     showAlternativesLink = value;
-                    if (showAlternativesLink != 0)
+                    if (showAlternativesLink != AlternativesLinkType.None)
                     {
                         showNotRecognizedError = false;
                     }
@@ -2165,7 +2165,7 @@ namespace DalneBex.Model
                         // There are only seven slots, so non-empty formatted lines past the
                         // seventh are left out.
                         if (string.IsNullOrEmpty(this.FormattedAddress.Lines[i])) continue;
-                        values[index].Value = Convert.ToString(this.FormattedAddress.Lines[i]);
+                        values[index].Value = this.FormattedAddress.Lines[i];
                         index++;
                     }
                 }
@@ -2176,7 +2176,7 @@ namespace DalneBex.Model
                     for (int i = 0; i < lines.Length; i++)
                     {
                         if (string.IsNullOrEmpty(lines[i])) continue;
-                        values[index].Value = Convert.ToString(lines[i]);
+                        values[index].Value = lines[i];
                         index++;
                     }
                 }
@@ -2680,7 +2680,6 @@ namespace DalneBex.Model
             if (fromAddress == null)
                 return null;
             string fromAddressText = this.Text().ToLower();
-            string fromAddressTextOriginal = fromAddress.Text().ToLower();
 
             string[] tmpFromAddressLines = new string[] { this.Line1, this.Line2, this.Line3, this.Line4, this.Line5, this.Line6, this.Line7 };
             // The positions must match the text that is displayed. The formatted lines are used
@@ -2726,7 +2725,6 @@ namespace DalneBex.Model
                         tmpToAddressLines[i] = formattedAddressTo[i];
                     }
                 }
-                string fromAddressTextFinal = fromAddress.FormattedAddress.Text().ToLower();
             }
             else
             {
@@ -2771,9 +2769,9 @@ namespace DalneBex.Model
                     string tmpword = words[j];
                     // The search continues from the previous match, so repeated words are marked
                     // in order instead of all at the first match.
-                    int tmipIndex = tmpFromLine.IndexOf(tmpword, offset);
-                    offset = tmipIndex;
-                    result.Add(new Point(tmpIndex + tmipIndex, tmpword.Length));
+                    int wordIndex = tmpFromLine.IndexOf(tmpword, offset);
+                    offset = wordIndex;
+                    result.Add(new Point(tmpIndex + wordIndex, tmpword.Length));
                 }
             }
             return result;
@@ -2787,7 +2785,7 @@ namespace DalneBex.Model
         public static string Capitalize(string text)
         {
             string[] words = text.Trim().Split(' ');
-            string fiData = "";
+            string result = "";
             foreach (var word in words)
             {
                 if (word.Count() == 0)
@@ -2798,15 +2796,15 @@ namespace DalneBex.Model
                 if (word.Count() == 1)
                 {
                     char c = word.First();
-                    el = c.ToString().ToUpper(); ;
+                    el = c.ToString().ToUpper();
                 }
                 else
                 {
                     el = word.First().ToString().ToUpper() + word.Substring(1).ToLower();
                 }
-                fiData += (string.IsNullOrEmpty(fiData) ? "" : " ") + el;
+                result += (string.IsNullOrEmpty(result) ? "" : " ") + el;
             }
-            return fiData;
+            return result;
         }
 
         /// <summary>
