@@ -47,7 +47,7 @@ namespace DalneBex.Dialog
         /// </summary>
         public AddressForm()
         {
-            (AddinModel.Instance as AddinModel).OpenedForm = this;
+            AddinModel.Instance.OpenedForm = this;
 
             InitializeComponent();
             setDPI();
@@ -64,7 +64,7 @@ namespace DalneBex.Dialog
 
         internal AddressForm(WizardType wizardType)
         {
-            (AddinModel.Instance as AddinModel).OpenedForm = this;
+            AddinModel.Instance.OpenedForm = this;
 
             InitializeComponent();
             hideValidateStatus();
@@ -347,7 +347,7 @@ namespace DalneBex.Dialog
                     Utils.SetTooltipForControl(buttonBack, AddinModel.Instance.GetLocalizedText("Tooltips.buttonBack"));
                     // In the other wizards Next gets the per-wizard tooltip unless the controller
                     // is on the return address, when it gets the delivery one instead.
-                    if ((returnDeliveryController == null) || ((returnDeliveryController as ReturnDeliveryController).IsReturnAddress) == false)
+                    if ((returnDeliveryController == null) || returnDeliveryController.IsReturnAddress == false)
                     {
                         switch (WizardType)
                         {
@@ -1379,7 +1379,7 @@ namespace DalneBex.Dialog
         /// </summary>
         private void EnvelopesAddressFormNew_FormClosed(object sender, FormClosedEventArgs e)
         {
-            (AddinModel.Instance as AddinModel).OpenedForm = null;
+            AddinModel.Instance.OpenedForm = null;
             if (recipientListController != null)
             {
                 recipientListController.CancelBackgroundWorker();

@@ -167,13 +167,13 @@ namespace DalneBex.Dialog
             // Only the first call finds the shared opened form live and visible. It clears the
             // flag and re-enters Show through Invoke on that form's thread. The re-entrant call
             // then skips this branch and builds the dialog there.
-            if ((AddinModel.Instance as AddinModel).OpenedForm != null &&
-                    !(AddinModel.Instance as AddinModel).OpenedForm.IsDisposed &&
-                    (AddinModel.Instance as AddinModel).OpenedForm.Visible &&
+            if (AddinModel.Instance.OpenedForm != null &&
+                    !AddinModel.Instance.OpenedForm.IsDisposed &&
+                    AddinModel.Instance.OpenedForm.Visible &&
                     invokeRequired)
             {
                 invokeRequired = false;
-                return (DialogResult)(AddinModel.Instance as AddinModel).OpenedForm.Invoke(new ShowActionHandler(Show), new object[] { owner, text, caption, buttons, icon, useRedButton, err });
+                return (DialogResult)AddinModel.Instance.OpenedForm.Invoke(new ShowActionHandler(Show), new object[] { owner, text, caption, buttons, icon, useRedButton, err });
             }
             // Reset after every pass, so the next top-level call marshals again. The flag is
             // static and shared by all callers.
