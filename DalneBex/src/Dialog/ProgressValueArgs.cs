@@ -90,7 +90,7 @@ namespace DalneBex.Dialog
                 Marshal.StructureToPtr(param, pParams, false);
                 ProgressForm.MsgProgressCommand.PostMessage(
                     ProgressForm.CurrentHandle,
-                    (IntPtr)1,
+                    (IntPtr)ProgressCommand.cmdParamChanged,
                     pParams);
             }
         }
