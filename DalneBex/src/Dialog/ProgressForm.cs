@@ -14,7 +14,7 @@ namespace DalneBex.Dialog
         internal static CustomAPIMessage MsgProgressCommand = new CustomAPIMessage("WM_VC_PROGRESSCOMMAND");
         internal static Mutex mutex = new Mutex(false);
         internal static IntPtr CurrentHandle = IntPtr.Zero;
-        public static EventWaitHandle ee = new EventWaitHandle(false, EventResetMode.AutoReset);
+        public static EventWaitHandle windowCreated = new EventWaitHandle(false, EventResetMode.AutoReset);
         private static Thread thread = null;
         private static bool cancel = false;
 
@@ -204,9 +204,9 @@ namespace DalneBex.Dialog
             }
             else
             {
-                // ee is auto-reset; clearing it here makes a later wait observe only this thread's
-                // window creation.
-                ee.Reset();
+                // windowCreated is auto-reset; clearing it here makes a later wait observe only this
+                // thread's window creation.
+                windowCreated.Reset();
                 thread.Start();
 
                 try
@@ -226,7 +226,7 @@ namespace DalneBex.Dialog
                 {
                     // Waits for the dialog's window, so the terminate reaches it also when the
                     // method ended or threw before the window was made.
-                    ee.WaitOne();
+                    windowCreated.WaitOne();
                     //закрыть форму
                     if (thread.IsAlive)
                     {
@@ -268,7 +268,7 @@ namespace DalneBex.Dialog
             }
             else
             {
-                ee.Reset();
+                windowCreated.Reset();
                 thread.Start();
 
                 try
@@ -288,7 +288,7 @@ namespace DalneBex.Dialog
                 {
                     // Waits for the dialog's window, so the terminate reaches it also when the
                     // method ended or threw before the window was made.
-                    ee.WaitOne();
+                    windowCreated.WaitOne();
                     //закрыть форму
                     if (thread.IsAlive)
                     {
@@ -312,9 +312,9 @@ namespace DalneBex.Dialog
             ProgressForm progressForm = new ProgressForm(null, null, AddinModel.Instance.GetLocalizedText("MessageBoxForm.Caption"));
             cancel = false;
             // Reading Handle creates the window on this thread, so CurrentHandle is valid before
-            // ee is set for anyone waiting on it.
+            // windowCreated is set for anyone waiting on it.
             CurrentHandle = progressForm.Handle;
-            ee.Set();
+            windowCreated.Set();
             progressForm.TopMost = true;
 
             // Draws the caption as active even though WS_EX_NOACTIVATE stops the form from being
