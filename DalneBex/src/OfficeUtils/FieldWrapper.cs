@@ -188,7 +188,6 @@ namespace DalneBex.OfficeUtils
 					string strAll = string.Empty;
 					for (int i = 0; i < GroupedField.DataSourceFields.Count; i++)
 					{
-						string strCurrent = GroupedField.DataSourceFields[i].FieldWrapper.Value; 
 						strAll += (strAll.Length > 0 ? " " : string.Empty) + GroupedField.DataSourceFields[i].FieldWrapper.Value;
 					}
 					return strAll;
@@ -218,7 +217,6 @@ namespace DalneBex.OfficeUtils
 					string strAll = string.Empty;
 					for (int i = 0; i < GroupedField.DataSourceFields.Count; i++)
 					{
-						string fieldName = GroupedField.DataSourceFields[i].FieldWrapper.FieldName;
 						strAll += (strAll.Length > 0 ? " + ' ' + " : string.Empty) + GroupedField.DataSourceFields[i].FieldWrapper.FieldName;
 					}
 					return strAll;

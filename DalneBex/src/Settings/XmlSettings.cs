@@ -375,7 +375,6 @@ namespace DalneBex.Settings
             catch (Exception ex)
             {
                 ex.Data.Add("GetFromFile. Can not open: ", filePath);
-                var b64 = WinAPI.is64BitProcess;
                 var lockedBy = Lorrebex.Core.BuildTasks.DetectOpenFiles.GetProcessesUsingFile(filePath);
 
                 foreach (var process in lockedBy)
@@ -436,7 +435,6 @@ namespace DalneBex.Settings
                         {
                             ex.Data.Add("SaveToFile. Can not delete: ", filePath);
 
-                            var b64 = WinAPI.is64BitProcess;
                             var lockedBy = Lorrebex.Core.BuildTasks.DetectOpenFiles.GetProcessesUsingFile(filePath);
 
                             foreach (var process in lockedBy)
