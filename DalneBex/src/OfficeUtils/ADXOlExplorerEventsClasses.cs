@@ -147,7 +147,7 @@ namespace DalneBex.OfficeUtils
 						// GetGUID names, or Advise fails.
 						this.m_oConnectionPoint.Advise(this, out m_Cookie);
 						// Held once advised; Dispose or RemoveConnection releases it.
-						_application = (object)application;
+						_application = application;
 					}
 					ipc = null;
 				}
@@ -182,7 +182,7 @@ namespace DalneBex.OfficeUtils
 					}
 					catch (Exception Ex)
 					{
-						ExceptionManager.ProcessError(Ex, (object)this, GetType().Name + "." + System.Reflection.MethodBase.GetCurrentMethod().Name);
+						ExceptionManager.ProcessError(Ex, this, GetType().Name + "." + System.Reflection.MethodBase.GetCurrentMethod().Name);
 					}
 
 					if (m_oConnectionPoint != null)
@@ -201,7 +201,7 @@ namespace DalneBex.OfficeUtils
 			}
 			catch (Exception Ex)
 			{
-				ExceptionManager.ProcessError(Ex, (object)this, GetType().Name + "." + System.Reflection.MethodBase.GetCurrentMethod().Name);
+				ExceptionManager.ProcessError(Ex, this, GetType().Name + "." + System.Reflection.MethodBase.GetCurrentMethod().Name);
 			}
 
 		}

@@ -294,7 +294,7 @@ namespace DalneBex.Dialog.Panels {
       dgvSydatiaFieldRelations.Size = new Size(panelTable.Width, panelTable.Height - dgvSydatiaFieldRelations.Top);
 
       // Both columns share the panel width equally; 600 gives 300 each.
-      int column1Width = Convert.ToInt32(panelTable.Width / 2);
+      int column1Width = panelTable.Width / 2;
 
       dgvSydatiaFieldRelations.Columns[0].Width = column1Width;
       dgvSydatiaFieldRelations.Columns[1].Width = column1Width;
