@@ -202,10 +202,10 @@ namespace DalneBex.OfficeUtils
         {
 
             object objTable = null;
-            object objCatalog = null;
-            object resultOpenTable = null;
+            object objTables = null;
+            object objConnection = null;
             object objADOXcat = null;
-            object objField = null;
+            object objColumns = null;
 
             // Records the last step reached so a failure can be traced; it is added to the
             // exception data before the exception is rethrown.
@@ -318,7 +318,7 @@ namespace DalneBex.OfficeUtils
                 debug_step = "3";
                 // Create makes the file named in the connection string and returns an open
                 // connection object, which must also be released.
-                resultOpenTable = objADOXcat.GetType().InvokeMember("Create", BindingFlags.Public | BindingFlags.Instance | BindingFlags.InvokeMethod, null, objADOXcat, new object[] { connectionString });
+                objConnection = objADOXcat.GetType().InvokeMember("Create", BindingFlags.Public | BindingFlags.Instance | BindingFlags.InvokeMethod, null, objADOXcat, new object[] { connectionString });
              
                 debug_step = "4";
                 objTable = Activator.CreateInstance(Type.GetTypeFromProgID("ADOX.Table"));
@@ -327,19 +327,19 @@ namespace DalneBex.OfficeUtils
                 objTable.GetType().InvokeMember("Name", BindingFlags.Public | BindingFlags.Instance | BindingFlags.SetProperty, null, objTable, new object[] { RecipientListTableName });
                
                 debug_step = "6";
-                objField = objTable.GetType().InvokeMember("Columns", BindingFlags.Public | BindingFlags.Instance | BindingFlags.GetProperty, null, objTable, new object[0]);
+                objColumns = objTable.GetType().InvokeMember("Columns", BindingFlags.Public | BindingFlags.Instance | BindingFlags.GetProperty, null, objTable, new object[0]);
 
                 debug_step = "7";
 
                 for (int i = 0; i < fields.Count; i++)
                 {
-                    objField.GetType().InvokeMember("Append", BindingFlags.Public | BindingFlags.Instance | BindingFlags.InvokeMethod, null, objField, new object[] { fields[i].NativeName, (int)DataTypeEnum.adVarWChar, 255 });
+                    objColumns.GetType().InvokeMember("Append", BindingFlags.Public | BindingFlags.Instance | BindingFlags.InvokeMethod, null, objColumns, new object[] { fields[i].NativeName, (int)DataTypeEnum.adVarWChar, 255 });
                 }
 
                 debug_step = "8";
 
                 debug_step = "9";
-                System.Collections.IEnumerable enm = (System.Collections.IEnumerable)objField;
+                System.Collections.IEnumerable enm = (System.Collections.IEnumerable)objColumns;
                 debug_step = "10";
                 // Every column is marked nullable, so rows may leave fields unset.
                 foreach (object _objColumn in enm)
@@ -348,10 +348,10 @@ namespace DalneBex.OfficeUtils
                 }
 
                 debug_step = "11";
-                objCatalog = objADOXcat.GetType().InvokeMember("Tables", BindingFlags.Public | BindingFlags.Instance | BindingFlags.GetProperty, null, objADOXcat, new object[0]);
+                objTables = objADOXcat.GetType().InvokeMember("Tables", BindingFlags.Public | BindingFlags.Instance | BindingFlags.GetProperty, null, objADOXcat, new object[0]);
 
                 debug_step = "12";
-                objCatalog.GetType().InvokeMember("Append", BindingFlags.Public | BindingFlags.Instance | BindingFlags.InvokeMethod, null, objCatalog, new object[] { objTable });
+                objTables.GetType().InvokeMember("Append", BindingFlags.Public | BindingFlags.Instance | BindingFlags.InvokeMethod, null, objTables, new object[] { objTable });
 
 
                 debug_step = "13";
@@ -360,13 +360,13 @@ namespace DalneBex.OfficeUtils
                 Marshal.FinalReleaseComObject(objTable);
 
                 debug_step = "14";
-                Marshal.FinalReleaseComObject(objCatalog);
+                Marshal.FinalReleaseComObject(objTables);
 
                 debug_step = "15";
-                Marshal.FinalReleaseComObject(objField);
+                Marshal.FinalReleaseComObject(objColumns);
 
                 debug_step = "16";
-                Marshal.FinalReleaseComObject(resultOpenTable);
+                Marshal.FinalReleaseComObject(objConnection);
 
                 debug_step = "17";
                 Marshal.FinalReleaseComObject(objADOXcat);
@@ -400,17 +400,17 @@ namespace DalneBex.OfficeUtils
                 {
                     Marshal.FinalReleaseComObject(objTable);
                 }
-                if (objCatalog != null)
+                if (objTables != null)
                 {
-                    Marshal.FinalReleaseComObject(objCatalog);
+                    Marshal.FinalReleaseComObject(objTables);
                 }
-                if (objField != null)
+                if (objColumns != null)
                 {
-                    Marshal.FinalReleaseComObject(objField);
+                    Marshal.FinalReleaseComObject(objColumns);
                 }
-                if (resultOpenTable != null)
+                if (objConnection != null)
                 {
-                    Marshal.FinalReleaseComObject(resultOpenTable);
+                    Marshal.FinalReleaseComObject(objConnection);
                 }
                 if (objADOXcat != null)
                 {
