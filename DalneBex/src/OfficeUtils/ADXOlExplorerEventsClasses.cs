@@ -135,11 +135,11 @@ namespace DalneBex.OfficeUtils
 			{
 				if (application != null)
 				{
-					var azaGuid = new System.Guid(GetGUID());
+					var eventsInterfaceId = new System.Guid(GetGUID());
                        IConnectionPointContainer ipc = (IConnectionPointContainer)application;
 
                        // The IConnectionPointContainer signature takes the interface ID by ref.
-                       ipc.FindConnectionPoint(ref azaGuid, out this.m_oConnectionPoint);
+                       ipc.FindConnectionPoint(ref eventsInterfaceId, out this.m_oConnectionPoint);
 
 					if (m_oConnectionPoint != null)
 					{

@@ -466,9 +466,9 @@ namespace DalneBex.OfficeUtils
                             // other column copies the table cell for this row.
                             if (ColumnIndexes.ContainsKey(col))
                             {
-                                SydatiaMappedDataFields ff;
-                                ColumnIndexes.TryGetValue(col, out ff);
-                                value = recipient.GetWizardSelectedValue(ff);
+                                SydatiaMappedDataFields field;
+                                ColumnIndexes.TryGetValue(col, out field);
+                                value = recipient.GetWizardSelectedValue(field);
                             }
                             else
                             {
@@ -549,10 +549,10 @@ namespace DalneBex.OfficeUtils
                             // against the extra address and text-line field names. When several
                             // names match, the last match wins, and with no match the value is
                             // empty.
-                            var _field = args.ColumnIndexes.Find(x => x.Index == col);
-                            if (_field != null)
+                            var columnIndex = args.ColumnIndexes.Find(x => x.Index == col);
+                            if (columnIndex != null)
                             {
-                                value = recipient.GetWizardSelectedValue(_field.Field);
+                                value = recipient.GetWizardSelectedValue(columnIndex.Field);
                             }
                             else
                             {
