@@ -46,8 +46,8 @@ namespace DalneBex.Dialog.Panels
         /// <summary>
         /// A zero size marks the greeting bounds as not yet captured.
         /// </summary>
-        Size initialFirstNameSize = new Size(0, 0);
-        Point initialFirstNameLocation = new Point(0, 0);
+        Size initialGreetingSize = new Size(0, 0);
+        Point initialGreetingLocation = new Point(0, 0);
 
         public InputAddressPanel()
         {
@@ -461,14 +461,14 @@ namespace DalneBex.Dialog.Panels
         {
             // The greeting bounds are captured once, before either this method or
             // changeControlsMode first moves the box, so later calls can restore them.
-            if (initialFirstNameSize == new Size(0, 0))
+            if (initialGreetingSize == new Size(0, 0))
             {
-                initialFirstNameSize = textBoxGreeting.Size;
-                initialFirstNameLocation = textBoxGreeting.Location;
+                initialGreetingSize = textBoxGreeting.Size;
+                initialGreetingLocation = textBoxGreeting.Location;
             }
             buttonSelectContact.Visible = false;
 
-            textBoxGreeting.Location = new Point(buttonSelectContact.Left, initialFirstNameLocation.Y);
+            textBoxGreeting.Location = new Point(buttonSelectContact.Left, initialGreetingLocation.Y);
             // The greeting fills the space up to the first-name box and keeps the same gap that
             // separates first and last name. At designer sizes the gap is 405 - (180 + 213) = 12,
             // so the width is 180 - 30 - 12 = 138.
@@ -484,10 +484,10 @@ namespace DalneBex.Dialog.Panels
             // early return added between the two calls would leave the second one unsent.
             WinAPI.SendMessage(this.Handle, 11, false, 0);
 
-            if (initialFirstNameSize == new Size(0, 0))
+            if (initialGreetingSize == new Size(0, 0))
             {
-                initialFirstNameSize = textBoxGreeting.Size;
-                initialFirstNameLocation = textBoxGreeting.Location;
+                initialGreetingSize = textBoxGreeting.Size;
+                initialGreetingLocation = textBoxGreeting.Location;
             }
             if (!address.IsPoBox)
                 linkPOBox.Text = AddinModel.Instance.GetLocalizedText("InputAddressPanel.linkPOBox.POBox");
@@ -500,7 +500,7 @@ namespace DalneBex.Dialog.Panels
 
                 // This uses the same width rule as PrepareRecipientListMode. When the contact
                 // button is shown, the captured designer bounds are restored instead.
-                textBoxGreeting.Location = new Point(buttonSelectContact.Left, initialFirstNameLocation.Y);
+                textBoxGreeting.Location = new Point(buttonSelectContact.Left, initialGreetingLocation.Y);
                 textBoxGreeting.Size = new Size(textBoxFirstName.Left - textBoxGreeting.Left - (textBoxLastName.Left - textBoxFirstName.Right),
                                                   textBoxGreeting.Height);
             }
@@ -508,8 +508,8 @@ namespace DalneBex.Dialog.Panels
             {
                 buttonSelectContact.Visible = true;
 
-                textBoxGreeting.Size = initialFirstNameSize;
-                textBoxGreeting.Location = initialFirstNameLocation;
+                textBoxGreeting.Size = initialGreetingSize;
+                textBoxGreeting.Location = initialGreetingLocation;
             }
 
             textBoxUnstructured.Visible = this.address.AddressType == AddressType.Unstructured;
@@ -748,9 +748,9 @@ namespace DalneBex.Dialog.Panels
             contactsMenu.Items.Clear();
             foreach (OutlookContactWrapper contact in lastUsedContacts)
             {
-                ToolStripItem emailItem = contactsMenu.Items.Add(contact.FullName);
-                emailItem.Font = this.Font;
-                emailItem.Paint += onToolstripItemPaint;
+                ToolStripItem contactItem = contactsMenu.Items.Add(contact.FullName);
+                contactItem.Font = this.Font;
+                contactItem.Paint += onToolstripItemPaint;
             }
 
             contactsMenu.ItemClicked += onContactsMenuItemClicked;
