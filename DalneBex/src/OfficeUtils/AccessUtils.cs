@@ -255,7 +255,7 @@ namespace DalneBex.OfficeUtils
                     data.SaveToFile(garviNorArgsFilePath, true);
 
                     debug_step = "x64-6";
-                    var garviNorFilePath = System.IO.Path.Combine(Utils.AssemblyDirectory, "GarviNor.exe");
+                    var garviNorFilePath = System.IO.Path.Combine(Utils.AssemblyDirectory, Consts.GarviNorFileName);
 
                     try
                     {

@@ -339,7 +339,7 @@ namespace DalneBex.Options
                         // The whole URL is lowercased before the replace, so the installer name
                         // matches in any letter case. The rest of the URL reaches LaunchMSIUpdates
                         // in lower case too.
-                        updateUrl = updateUrl.ToLower().Replace("setup.exe", "dalnebex.exe");
+                        updateUrl = updateUrl.ToLower().Replace(Consts.setupexe, Consts.dalnebexexe);
                         AbortableBackgroundWorker worker = new AbortableBackgroundWorker();
                         worker.DoWork += (object s, DoWorkEventArgs workerE) =>
                         {
@@ -422,7 +422,7 @@ namespace DalneBex.Options
                 Log.Add("DoNativeAdxUpdate.updateUrl: " + updateUrl);
                 if (!String.IsNullOrEmpty(updateUrl))
                 {
-                    updateUrl = updateUrl.ToLower().Replace("setup.exe", "dalnebex.exe");
+                    updateUrl = updateUrl.ToLower().Replace(Consts.setupexe, Consts.dalnebexexe);
                     AddinModule.CurrentInstance.LaunchMSIUpdates(updateUrl, WSGateway11.GetProxy(AddinModel.Instance.Settings.ProxySettings.Type, "http://www.sydatia.be/"));
                     try
                     {

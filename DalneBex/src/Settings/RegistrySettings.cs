@@ -27,7 +27,7 @@ namespace DalneBex.Settings
                 // instance.
                 if (instance == null)
                 {
-                    instance = new RegistrySettings(@"Software\sydatia\dalneBex");
+                    instance = new RegistrySettings(Consts.SydatiaRegistryKey);
                 }
 
                 return instance;
