@@ -127,9 +127,7 @@ namespace DalneBex.Model
         /// </summary>
         public string GetWizardSelectedValuex32(SydatiaMappedDataFields sydatiaMappedDataFieldKind)
         {
-            SydatiaMappedDataFields kind = sydatiaMappedDataFieldKind;
-
-            switch (kind)
+            switch (sydatiaMappedDataFieldKind)
             {
                 case SydatiaMappedDataFields.bNamePrefix:
                     return Greeting;
