@@ -603,7 +603,7 @@ namespace DalneBex.Model
                         if (!string.IsNullOrEmpty(FormattedAddress.Lines[i]))
                         {
                             // A line made only of spaces still takes a slot.
-                            stringValueToFill[index].Value = Convert.ToString(FormattedAddress.Lines[i]);
+                            stringValueToFill[index].Value = FormattedAddress.Lines[i];
                             index++;
                         }
                     }
@@ -616,7 +616,7 @@ namespace DalneBex.Model
                     {
                         if (!string.IsNullOrEmpty(linesToFill[i]))
                         {
-                            stringValueToFill[index].Value = Convert.ToString(linesToFill[i]);
+                            stringValueToFill[index].Value = linesToFill[i];
                             index++;
                         }
                     }
