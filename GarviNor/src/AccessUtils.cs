@@ -131,9 +131,9 @@ namespace GarviNor
 
             for (int i = 0; i < dataToExport.Length; i++)
             {
-                FieldWrapper k = new FieldWrapper(null, dataToExport[i]);
-                sqlInsert += k.FieldName + ",";
-                sqlInsertParams += '@' + k.ParamName + ",";
+                FieldWrapper field = new FieldWrapper(null, dataToExport[i]);
+                sqlInsert += field.FieldName + ",";
+                sqlInsertParams += '@' + field.ParamName + ",";
             }
 
             #region remove ',' at the end of string construction
