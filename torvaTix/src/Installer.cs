@@ -13,7 +13,7 @@ using WordUtils;
 namespace torvaTix
 {
     /// <summary>
-    /// RunInstaller(true) lets the setup's taltetix find and run this installer class.
+    /// RunInstaller(true) lets the setup's InstallUtil find and run this installer class.
     /// </summary>
     [RunInstaller(true)]
     public class Installer : System.Configuration.Install.Installer
