@@ -84,19 +84,19 @@ namespace torvaTix
             {
 
 
-                bool mC = false;
+                bool mClickTwiceModule = false;
                 try
                 {
                     // A missing value converts to 0 and a non-numeric one throws, so only an
                     // integer value of 1 sets the flag and skips opening Word.
-                    mC = Convert.ToInt32(Context.Parameters["CLICKTWICEMODULE"]) == 1;
+                    mClickTwiceModule = Convert.ToInt32(Context.Parameters["CLICKTWICEMODULE"]) == 1;
                 }
                 catch (Exception)
                 {
-                    mC = false;
+                    mClickTwiceModule = false;
                 }
 
-                if (!mC)
+                if (!mClickTwiceModule)
                 {
                     openWord();
                 }
