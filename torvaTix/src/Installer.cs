@@ -295,20 +295,20 @@ namespace torvaTix
 
         private static string getLocalizedMessageError()
         {
-            CultureInfo o = CultureInfo.CurrentCulture;
-            Trace.WriteLine("culture.LCID = " + o.LCID);
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            Trace.WriteLine("culture.LCID = " + culture.LCID);
 
             // The Dutch and French branches also match on the parent culture's LCID, and every
             // other culture gets the English text.
-            if (o.LCID == 1043 || (o.Parent != null && o.Parent.LCID == 19))
+            if (culture.LCID == 1043 || (culture.Parent != null && culture.Parent.LCID == 19))
             {
                 return "Microsoft Word is not steeds actief op uw machine.\n\nGelieve  Microsoft Word af te sluiten zodat de installation kan uitgevoerd worden.";
             }
-            else if (o.LCID == 1031)
+            else if (culture.LCID == 1031)
             {
                 return "Microsoft Word is currently running on your machine.\n\nPlease close Word to complete the installation process.";
             }
-            else if (o.LCID == 1036 || (o.Parent != null && o.Parent.LCID == 12))
+            else if (culture.LCID == 1036 || (culture.Parent != null && culture.Parent.LCID == 12))
             {
                 return "Microsoft Word est ouvert.\n\nVeuillez fermer Word afin que l’installation puisse continuer.";
             }
@@ -318,20 +318,20 @@ namespace torvaTix
 
         public static string getLocalizedCancelString()
         {
-            CultureInfo o = CultureInfo.CurrentCulture;
-            Trace.WriteLine("culture.LCID = " + o.LCID);
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            Trace.WriteLine("culture.LCID = " + culture.LCID);
 
             // The culture tests mirror getLocalizedMessageError, so the cancel text and the prompt
             // use the same language.
-            if (o.LCID == 1043 || (o.Parent != null && o.Parent.LCID == 19))
+            if (culture.LCID == 1043 || (culture.Parent != null && culture.Parent.LCID == 19))
             {
                 return "Annuleer";
             }
-            else if (o.LCID == 1031)
+            else if (culture.LCID == 1031)
             {
                 return "Cancel";
             }
-            else if (o.LCID == 1036 || (o.Parent != null && o.Parent.LCID == 12))
+            else if (culture.LCID == 1036 || (culture.Parent != null && culture.Parent.LCID == 12))
             {
                 return "Annuler";
             }
