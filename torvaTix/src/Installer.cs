@@ -199,7 +199,7 @@ namespace torvaTix
         {
             Trace.WriteLine("@@@ sydatia.openWord");
             object objApp = null;
-            object objDoc = null;
+            object objDocuments = null;
             object objNewDoc = null;
             try
             {
@@ -220,10 +220,10 @@ namespace torvaTix
                     if (objApp != null)
                     {
                         objApp.GetType().InvokeMember("Visible", System.Reflection.BindingFlags.SetProperty, null, objApp, new object[] { true });
-                        objDoc = objApp.GetType().InvokeMember("Documents", System.Reflection.BindingFlags.GetProperty, null, objApp, new object[] { });
-                        if (objDoc != null)
+                        objDocuments = objApp.GetType().InvokeMember("Documents", System.Reflection.BindingFlags.GetProperty, null, objApp, new object[] { });
+                        if (objDocuments != null)
                         {
-                            objNewDoc = objDoc.GetType().InvokeMember("Add", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.InvokeMethod, null, objDoc, new object[] { });
+                            objNewDoc = objDocuments.GetType().InvokeMember("Add", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.InvokeMethod, null, objDocuments, new object[] { });
                         }
                     }
                 }
@@ -240,8 +240,8 @@ namespace torvaTix
                 // application object. The finally block runs whether or not the COM calls failed.
                 if (objNewDoc != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(objNewDoc);
                 objNewDoc = null;
-                if (objDoc != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(objDoc);
-                objDoc = null;
+                if (objDocuments != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(objDocuments);
+                objDocuments = null;
                 if (objApp != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(objApp);
                 objApp = null;
             }
