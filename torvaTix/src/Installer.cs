@@ -131,7 +131,7 @@ namespace torvaTix
             // The process's own main window is the fallback owner; any msiexec process with a
             // visible main window replaces it, so the prompt is owned by the setup window. If
             // neither has one, the prompt opens with no owner.
-            IntPtr processHandle = System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle;
+            IntPtr windowHandle = System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle;
             Process[] processes = Process.GetProcessesByName("msiexec");
             foreach (Process process in processes)
             {
@@ -139,7 +139,7 @@ namespace torvaTix
                     Trace.WriteLine(String.Format("msiexec: MainWindowHandle {0:X}, {1}", process.MainWindowHandle, process.MainWindowTitle));
                     if (process.MainWindowHandle != IntPtr.Zero)
                     {
-                        processHandle = process.MainWindowHandle;
+                        windowHandle = process.MainWindowHandle;
                         break;
                     }
                 }
@@ -152,9 +152,9 @@ namespace torvaTix
 
             {
                 WindowWrapper window = null;
-                if (processHandle != IntPtr.Zero) window = new WindowWrapper(processHandle);
+                if (windowHandle != IntPtr.Zero) window = new WindowWrapper(windowHandle);
 
-                Trace.WriteLine(String.Format("torvaTix: Install {0:X}", processHandle));
+                Trace.WriteLine(String.Format("torvaTix: Install {0:X}", windowHandle));
                 if (!waitWhileWordClosed(window))
                 {
                     // An InstallException thrown from BeforeInstall stops the installation before
