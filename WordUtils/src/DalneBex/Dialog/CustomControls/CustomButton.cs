@@ -239,8 +239,8 @@ namespace DalneBex.Dialog.CustomControls {
                     }
                     // Integer division centres the image; an image larger than the button gets a
                     // negative offset and is clipped.
-                    Rectangle imgRec = new Rectangle(Convert.ToInt32((rec.Width - size.Width) / 2),
-                                                            Convert.ToInt32((rec.Height - size.Height) / 2),
+                    Rectangle imgRec = new Rectangle((rec.Width - size.Width) / 2,
+                                                            (rec.Height - size.Height) / 2,
                                                             size.Width, size.Height);
                     if (this.Enabled) {
                         e.Graphics.DrawImage(HighlitedImage, imgRec);
@@ -256,8 +256,8 @@ namespace DalneBex.Dialog.CustomControls {
                     if (this.ResizeForDPI) {
                         size = new Size(DPIUtils.GetSizeFromDpiInt(this.Image.Width), DPIUtils.GetSizeFromDpiInt(this.Image.Height));
                     }
-                    Rectangle imgRec = new Rectangle(Convert.ToInt32((rec.Width - size.Width) / 2),
-                                                            Convert.ToInt32((rec.Height - size.Height) / 2),
+                    Rectangle imgRec = new Rectangle((rec.Width - size.Width) / 2,
+                                                            (rec.Height - size.Height) / 2,
                                                             size.Width, size.Height);
                     if (this.Enabled) {
                         e.Graphics.DrawImage(Image, imgRec);
