@@ -274,7 +274,6 @@ namespace DalneBex.Dialog.CustomControls {
                 format.Trimming = StringTrimming.Word;
 
                 Font font = this.Font;
-                Color color = this.textColor;
                 SolidBrush fontBrush = new SolidBrush(textColor);
                 Rectangle rec2 = new Rectangle(0, 0, rec.Width, rec.Height);
                 e.Graphics.DrawString(this.Text, font, fontBrush, rec2, format);
