@@ -13,7 +13,7 @@ using WordUtils;
 namespace torvaTix
 {
     /// <summary>
-    /// RunInstaller(true) lets the setup's taltetix find and run this installer class.
+    /// RunInstaller(true) lets the setup's InstallUtil find and run this installer class.
     /// </summary>
     [RunInstaller(true)]
     public class Installer : System.Configuration.Install.Installer
@@ -84,19 +84,19 @@ namespace torvaTix
             {
 
 
-                bool mC = false;
+                bool mClickTwiceModule = false;
                 try
                 {
                     // A missing value converts to 0 and a non-numeric one throws, so only an
                     // integer value of 1 sets the flag and skips opening Word.
-                    mC = Convert.ToInt32(Context.Parameters["CLICKTWICEMODULE"]) == 1;
+                    mClickTwiceModule = Convert.ToInt32(Context.Parameters["CLICKTWICEMODULE"]) == 1;
                 }
                 catch (Exception)
                 {
-                    mC = false;
+                    mClickTwiceModule = false;
                 }
 
-                if (!mC)
+                if (!mClickTwiceModule)
                 {
                     openWord();
                 }
@@ -131,7 +131,7 @@ namespace torvaTix
             // The process's own main window is the fallback owner; any msiexec process with a
             // visible main window replaces it, so the prompt is owned by the setup window. If
             // neither has one, the prompt opens with no owner.
-            IntPtr processHandle = System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle;
+            IntPtr windowHandle = System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle;
             Process[] processes = Process.GetProcessesByName("msiexec");
             foreach (Process process in processes)
             {
@@ -139,7 +139,7 @@ namespace torvaTix
                     Trace.WriteLine(String.Format("msiexec: MainWindowHandle {0:X}, {1}", process.MainWindowHandle, process.MainWindowTitle));
                     if (process.MainWindowHandle != IntPtr.Zero)
                     {
-                        processHandle = process.MainWindowHandle;
+                        windowHandle = process.MainWindowHandle;
                         break;
                     }
                 }
@@ -152,9 +152,9 @@ namespace torvaTix
 
             {
                 WindowWrapper window = null;
-                if (processHandle != IntPtr.Zero) window = new WindowWrapper(processHandle);
+                if (windowHandle != IntPtr.Zero) window = new WindowWrapper(windowHandle);
 
-                Trace.WriteLine(String.Format("torvaTix: Install {0:X}", processHandle));
+                Trace.WriteLine(String.Format("torvaTix: Install {0:X}", windowHandle));
                 if (!waitWhileWordClosed(window))
                 {
                     // An InstallException thrown from BeforeInstall stops the installation before
@@ -199,7 +199,7 @@ namespace torvaTix
         {
             Trace.WriteLine("@@@ sydatia.openWord");
             object objApp = null;
-            object objDoc = null;
+            object objDocuments = null;
             object objNewDoc = null;
             try
             {
@@ -220,10 +220,10 @@ namespace torvaTix
                     if (objApp != null)
                     {
                         objApp.GetType().InvokeMember("Visible", System.Reflection.BindingFlags.SetProperty, null, objApp, new object[] { true });
-                        objDoc = objApp.GetType().InvokeMember("Documents", System.Reflection.BindingFlags.GetProperty, null, objApp, new object[] { });
-                        if (objDoc != null)
+                        objDocuments = objApp.GetType().InvokeMember("Documents", System.Reflection.BindingFlags.GetProperty, null, objApp, new object[] { });
+                        if (objDocuments != null)
                         {
-                            objNewDoc = objDoc.GetType().InvokeMember("Add", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.InvokeMethod, null, objDoc, new object[] { });
+                            objNewDoc = objDocuments.GetType().InvokeMember("Add", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.InvokeMethod, null, objDocuments, new object[] { });
                         }
                     }
                 }
@@ -240,8 +240,8 @@ namespace torvaTix
                 // application object. The finally block runs whether or not the COM calls failed.
                 if (objNewDoc != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(objNewDoc);
                 objNewDoc = null;
-                if (objDoc != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(objDoc);
-                objDoc = null;
+                if (objDocuments != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(objDocuments);
+                objDocuments = null;
                 if (objApp != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(objApp);
                 objApp = null;
             }
@@ -295,20 +295,20 @@ namespace torvaTix
 
         private static string getLocalizedMessageError()
         {
-            CultureInfo o = CultureInfo.CurrentCulture;
-            Trace.WriteLine("culture.LCID = " + o.LCID);
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            Trace.WriteLine("culture.LCID = " + culture.LCID);
 
             // The Dutch and French branches also match on the parent culture's LCID, and every
             // other culture gets the English text.
-            if (o.LCID == 1043 || (o.Parent != null && o.Parent.LCID == 19))
+            if (culture.LCID == 1043 || (culture.Parent != null && culture.Parent.LCID == 19))
             {
                 return "Microsoft Word is not steeds actief op uw machine.\n\nGelieve  Microsoft Word af te sluiten zodat de installation kan uitgevoerd worden.";
             }
-            else if (o.LCID == 1031)
+            else if (culture.LCID == 1031)
             {
                 return "Microsoft Word is currently running on your machine.\n\nPlease close Word to complete the installation process.";
             }
-            else if (o.LCID == 1036 || (o.Parent != null && o.Parent.LCID == 12))
+            else if (culture.LCID == 1036 || (culture.Parent != null && culture.Parent.LCID == 12))
             {
                 return "Microsoft Word est ouvert.\n\nVeuillez fermer Word afin que l’installation puisse continuer.";
             }
@@ -318,20 +318,20 @@ namespace torvaTix
 
         public static string getLocalizedCancelString()
         {
-            CultureInfo o = CultureInfo.CurrentCulture;
-            Trace.WriteLine("culture.LCID = " + o.LCID);
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            Trace.WriteLine("culture.LCID = " + culture.LCID);
 
             // The culture tests mirror getLocalizedMessageError, so the cancel text and the prompt
             // use the same language.
-            if (o.LCID == 1043 || (o.Parent != null && o.Parent.LCID == 19))
+            if (culture.LCID == 1043 || (culture.Parent != null && culture.Parent.LCID == 19))
             {
                 return "Annuleer";
             }
-            else if (o.LCID == 1031)
+            else if (culture.LCID == 1031)
             {
                 return "Cancel";
             }
-            else if (o.LCID == 1036 || (o.Parent != null && o.Parent.LCID == 12))
+            else if (culture.LCID == 1036 || (culture.Parent != null && culture.Parent.LCID == 12))
             {
                 return "Annuler";
             }

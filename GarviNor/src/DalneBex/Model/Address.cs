@@ -127,9 +127,7 @@ namespace DalneBex.Model
         /// </summary>
         public string GetWizardSelectedValuex32(SydatiaMappedDataFields sydatiaMappedDataFieldKind)
         {
-            SydatiaMappedDataFields kind = sydatiaMappedDataFieldKind;
-
-            switch (kind)
+            switch (sydatiaMappedDataFieldKind)
             {
                 case SydatiaMappedDataFields.bNamePrefix:
                     return Greeting;
@@ -605,7 +603,7 @@ namespace DalneBex.Model
                         if (!string.IsNullOrEmpty(FormattedAddress.Lines[i]))
                         {
                             // A line made only of spaces still takes a slot.
-                            stringValueToFill[index].Value = Convert.ToString(FormattedAddress.Lines[i]);
+                            stringValueToFill[index].Value = FormattedAddress.Lines[i];
                             index++;
                         }
                     }
@@ -618,7 +616,7 @@ namespace DalneBex.Model
                     {
                         if (!string.IsNullOrEmpty(linesToFill[i]))
                         {
-                            stringValueToFill[index].Value = Convert.ToString(linesToFill[i]);
+                            stringValueToFill[index].Value = linesToFill[i];
                             index++;
                         }
                     }
