@@ -2680,6 +2680,7 @@ namespace DalneBex.Model
             if (fromAddress == null)
                 return null;
             string fromAddressText = this.Text().ToLower();
+            string fromAddressTextOriginal = fromAddress.Text().ToLower();
 
             string[] tmpFromAddressLines = new string[] { this.Line1, this.Line2, this.Line3, this.Line4, this.Line5, this.Line6, this.Line7 };
             // The positions must match the text that is displayed. The formatted lines are used
