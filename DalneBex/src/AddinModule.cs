@@ -272,7 +272,7 @@ namespace DalneBex
                     string updateUrl = CheckForMSIUpdates(DalneBex.WebService.WSGateway11.GetProxy(AddinModel.Instance.Settings.ProxySettings.Type, "http://www.post-service.example/"));
                     if (!string.IsNullOrEmpty(updateUrl))
                     {
-                        updateUrl = updateUrl.ToLower().Replace("setup.exe", "dalnebex.exe");
+                        updateUrl = updateUrl.ToLower().Replace(Consts.setupexe, Consts.dalnebexexe);
                         LaunchMSIUpdates(updateUrl, DalneBex.WebService.WSGateway11.GetProxy(AddinModel.Instance.Settings.ProxySettings.Type, "http://www.post-service.example/"));
                     }
                     else
@@ -337,7 +337,7 @@ namespace DalneBex
                                 Trace.WriteLine("sydatia try Show Update Form ");
                                 if (AutoUpdateForm.Show(out check) == DialogResult.Yes)
                                 {
-                                    updateUrl = updateUrl.ToLower().Replace("setup.exe", "dalnebex.exe");
+                                    updateUrl = updateUrl.ToLower().Replace(Consts.setupexe, Consts.dalnebexexe);
                                     var wk = new AbortableBackgroundWorker();
                                     wk.DoWork += (s, e) =>
                                     {

@@ -134,7 +134,7 @@ namespace DalneBex.Dialog
             else
             {
                 // The download of the native updater is named after the add-in, not setup.exe.
-                string url = this.updateUrl.ToLower().Replace("setup.exe", "dalnebex.exe");
+                string url = this.updateUrl.ToLower().Replace(Consts.setupexe, Consts.dalnebexexe);
                 AbortableBackgroundWorker worker = new AbortableBackgroundWorker();
                 worker.DoWork += (object s, DoWorkEventArgs workerE) =>
                 {
