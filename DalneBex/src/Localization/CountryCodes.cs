@@ -127,7 +127,7 @@ namespace DalneBex.Localization
 		public string GetCountryCode( string CountryName )
 		{
 			if ( CountryName.Trim().Length == 0 )
-				return "BE";
+				return Consts.BE;
 			// Comparison ignores case, and the first match in list order wins, so duplicate names
 			// resolve to the earliest entry; several names may share one code, as in the test
 			// data.
@@ -136,7 +136,7 @@ namespace DalneBex.Localization
 			{
 				return currentCountry.Code;
 			}
-			return "NON-BE";
+			return Consts.NONBE;
 		}
 	}
 }

@@ -1115,11 +1115,11 @@ namespace DalneBex.Model
             }
 
             // Country codes are compared with "BE" exactly, with case taken into account.
-            if (this.DeliveryAddress.SelectedAddress.CountryCode != "BE" && this.ReturnAddress != null && this.ReturnAddress.CountryCode == "BE") {
+            if (this.DeliveryAddress.SelectedAddress.CountryCode != Consts.BE && this.ReturnAddress != null && this.ReturnAddress.CountryCode == Consts.BE) {
                 this.ReturnAddress.SelectedAddress.ForceAddBelgiumCountry = true;
             }
 
-            if (this.ReturnAddress != null && this.ReturnAddress.CountryCode != "BE") {
+            if (this.ReturnAddress != null && this.ReturnAddress.CountryCode != Consts.BE) {
                 this.DeliveryAddress.ForceAddBelgiumCountry = true;
             }
         }
