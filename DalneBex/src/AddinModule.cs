@@ -831,8 +831,8 @@ namespace DalneBex
             rbInsertMailings.Caption = model.GetLocalizedText("Ribbon.rbInsert");
             rbValidateMailings.Caption = model.GetLocalizedText("Ribbon.rbValidate");
             rbValidateRecipientListMailings.Caption = model.GetLocalizedText("Ribbon.rbValidateRecipientList");
-            rbOptions.Caption = model.GetLocalizedText("Ribbon.rbOptions"); ;
-            rbAbout.Caption = model.GetLocalizedText("Ribbon.rbAbout"); ;
+            rbOptions.Caption = model.GetLocalizedText("Ribbon.rbOptions");
+            rbAbout.Caption = model.GetLocalizedText("Ribbon.rbAbout");
 
             this.cbbEnvelopes.Caption = model.GetLocalizedText("Ribbon.rbEnvelopes");
             this.cbbLabels.Caption = model.GetLocalizedText("Ribbon.rbLabels");
