@@ -165,7 +165,7 @@ namespace WordUtils {
                             // German (1031) receives the English text here, the same as the
                             // default branch.
                             return "Microsoft Word is currently running on your machine.\n\n" +
-                                    "Please close Word to complete the installation process."; ;
+                                    "Please close Word to complete the installation process.";
                         } else if (culture.LCID == 1036 || (culture.Parent != null && culture.Parent.LCID == 0x0c)) {
                             //French
                             return "Microsoft Word est ouvert.\n\n" +

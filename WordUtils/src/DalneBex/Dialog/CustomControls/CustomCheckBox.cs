@@ -50,7 +50,7 @@ namespace DalneBex.Dialog.CustomControls {
                 format.LineAlignment = StringAlignment.Center;
                 format.Trimming = StringTrimming.Word;
                 Font font = this.Font;
-                Color color = Styles.DefaultFontColor; ;
+                Color color = Styles.DefaultFontColor;
                 if (!this.Enabled) {
                     color = Styles.DisabledCheckBoxFontColor;
                 }
